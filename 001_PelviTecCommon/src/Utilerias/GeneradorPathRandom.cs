@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+using System.Text;
+
+namespace PelviTec.Common.Utilerias
+{
+    /// <summary>
+    /// Creates and returns a random subfolder one to three levels deep under the given path, for
+    /// example path\4821\1093\.
+    /// </summary>
+    public class GeneradorPathRandom
+    {
+        public static String generar(String path)
+        {
+            String CURRENT_PATH = Path.Combine(path, generatePathRelativa());
+            newFile(CURRENT_PATH);
+            return CURRENT_PATH;
+        }
+        private static String generatePathRelativa()
+        {
+            String lastPathComponent = randomFolderStructure(generateRandomInteger(1, 3));
+            return lastPathComponent;
+        }
+        protected static string randomFolderStructure(int depth)
+        {
+            StringBuilder sb = new StringBuilder();
+            for (int i = 0; i < depth; i++)
+            {
+                String part = Convert.ToString(generateRandomInteger(1000, 9999));
+                sb.Append(part);
+                sb.Append(@"\");
+            }
+            return sb.ToString();
+        }
+        private static int generateRandomInteger(int min, int max)
+        {
+            // A new Random is created on each call. Calls made very close together can get the
+            // same seed and give the same number, which can repeat folder names.
+            Random random = new Random();
+            long range = (long)max - (long)min + 1;
+            // Maps NextDouble into the range min to max, including both ends. The long math stops
+            // max - min + 1 from overflowing.
+            long fraction = (long)(range * random.NextDouble());
+            int randomNumber = (int)(fraction + min);
+            return randomNumber;
+        }
+
+        /// <summary>
+        /// Returns true when the folder was already there and false when it was just created.
+        /// </summary>
+        private static bool newFile(String uri)
+        {
+            bool exist = true;
+            if (!Directory.Exists(uri))
+            {
+                Directory.CreateDirectory(uri);
+                exist = false;
+            }
+            return exist;
+        }
+    }
+}

@@ -1,0 +1,84 @@
+using System;
+using PelviTec.Common.Enumeradores;
+using PelviTec.Common.Utilerias;
+using PelviTec.Common.Model.Parametros;
+using PelviTec.Common.Model.Configuraciones;
+using System.Threading.Tasks;
+using Serilog;
+
+namespace PelviTec.Core.Fabricas.Consultas
+{
+    /// <summary>
+    /// Builds date ranges for invoice queries; the end is DateTime.Now except for the configured
+    /// range.
+    /// </summary>
+    public class ConsultaFactory
+    {
+        /// <summary>
+        /// Returns null when configuracion is null; callers must handle that.
+        /// </summary>
+        public ParametrosConsultaComprobantes newParametrosConsultaComprobantesAnoFiscalHastaActual(Configuracion configuracion)
+        {
+            ParametrosConsultaComprobantes parametrosBusquedaComprobante = default(ParametrosConsultaComprobantes);
+            if (configuracion != null)
+            {
+                parametrosBusquedaComprobante = new ParametrosConsultaComprobantes
+                {
+                    FechaInicial = configuracion.Tarea.FechaInicio,
+                    FechaFinal = configuracion.Tarea.FechaFinal,
+                };
+                Log.Information($"Fecha inicio: {parametrosBusquedaComprobante.FechaInicial}");
+                Log.Information($"Fecha final: {parametrosBusquedaComprobante.FechaFinal}");
+            }
+            return parametrosBusquedaComprobante;
+        }
+        /// <summary>
+        /// Covers January 1 of the current year through now, e.g. on 15 March the range is 1 Jan
+        /// 00:00 to 15 Mar at the current time.
+        /// </summary>
+        public ParametrosConsultaComprobantes newParametrosConsultaTotalComprobantesAnoFiscalHastaActual()
+        {
+            ParametrosConsultaComprobantes parametrosBusquedaComprobante = new ParametrosConsultaComprobantes
+            {
+                FechaInicial = new DateTime(DateTime.Now.Year, 1, 1),
+                FechaFinal = DateTime.Now,
+            };
+            return parametrosBusquedaComprobante;
+        }
+        public ParametrosConsultaComprobantes newParametrosConsultaComprobantesTresDiasAtras()
+        {
+            ParametrosConsultaComprobantes parametrosBusquedaComprobante = new ParametrosConsultaComprobantes
+            {
+                FechaInicial = DateUtil.getGechaInicialTipoRangoFechaBusquedaCFDIAtras(ParseTipoRangoFechaBusquedaCFDI.parseIntToEnum(3)),
+                FechaFinal = DateTime.Now,
+            };
+            Log.Information($"Fecha inicio: {parametrosBusquedaComprobante.FechaInicial}");
+            Log.Information($"Fecha final: {parametrosBusquedaComprobante.FechaFinal}");
+            return parametrosBusquedaComprobante;
+        }
+        public ParametrosConsultaComprobantes ParametrosConsultaComprobantesTresDiasAtrasConteo()
+        {
+            ParametrosConsultaComprobantes parametrosBusquedaComprobante = new ParametrosConsultaComprobantes
+            {
+                FechaInicial = DateUtil.getGechaInicialTipoRangoFechaBusquedaCFDIAtras(ParseTipoRangoFechaBusquedaCFDI.parseIntToEnum(3)),
+                FechaFinal = DateTime.Now,
+            };
+            return parametrosBusquedaComprobante;
+        }
+        public async Task<ParametrosConsultaComprobantes> newParametrosConsultaComprobantesFechaInicial(DateTime fechaInicial)
+        {
+            ParametrosConsultaComprobantes parametros = new ParametrosConsultaComprobantes
+            {
+                FechaInicial = fechaInicial,
+                FechaFinal = DateTime.Now
+            };
+            Log.Warning(" Se entró a modificar la fecha " + $"inicial por inactividad, nueva fecha {fechaInicial}");
+            // Holds the caller for five seconds before returning, so every inactivity run is
+            // delayed by that much.
+            await Task.Delay(5000);
+            Log.Information($"Fecha inicio: {parametros.FechaInicial}");
+            Log.Information($"Fecha final: {parametros.FechaFinal}");
+            return parametros;
+        }
+    }
+}

@@ -1,0 +1,160 @@
+using PelviTec.Infraestructure.IO;
+using PelviTec.Common.Contractos.Infraestructura.IO;
+using PelviTec.Common.Contractos.Core.Servicios.ExportacionMasiva;
+using PelviTec.Common.Model.Configuraciones;
+using PelviTec.Common.Model.Parametros;
+using PelviTec.Common.Utilerias;
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using System.Runtime.Remoting.Lifetime;
+using Serilog;
+
+namespace PelviTec.Core.Servicios.ExportacionMasiva
+{
+    /// <summary>
+    /// Copies one invoice's XML, PDF and acknowledgement PDF into a folder tree built under the
+    /// export root.
+    /// </summary>
+    public class ExportacionMasivaService : IExportacionMasivaService
+    {
+        readonly Configuracion _configuracion;
+        private IDirectoryService _directoryService;
+        private IFileService _fileService;
+
+        public ExportacionMasivaService(Configuracion configuracion)
+        {
+            this._configuracion = configuracion;
+            _directoryService = new DirectoryService();
+            _fileService = new FileService();
+        }
+
+        /// <summary>
+        /// Never throws to the caller. Every failure, including missing parameters or a missing
+        /// root folder, is only logged, so callers cannot tell whether the export succeeded.
+        /// </summary>
+        public async Task expotarAsync(string path, ParametrosExportacionMasiva parametrosExportacionMasiva)
+        {
+
+            var pathXML = "";
+            var pathPDF = "";
+            var pathPDFAcuse = "";
+            var pathDestinoXML = "";
+            var pathDestinoPDF = "";
+            var pathDestinoPDFAcuse = "";
+
+            var uuid = "";
+
+            try
+            {
+                //Si no validamos primeramente este parámetro y este es nulo,marcaba un NullReferenceException en el catch, pero en el tag Exception de TODO el clase
+                if (parametrosExportacionMasiva == null)
+                {
+                    throw new Exception("Los parametros para la exportación masiva son requeridos");
+                }
+
+                if (!Directory.Exists((path)))
+                {
+                    throw new Exception("Directorio para exportar los archivos no existe " + path);
+                }
+
+                // Folder names come from the comma-separated setting on the parameters'
+                // configuration. Null passes through when either the setting or its Exportacion
+                // section is missing.
+                string[] listaCarpetas = parametrosExportacionMasiva.Configuracion.Exportacion?.CarpetasUsadas?.Split(',');
+
+                parametrosExportacionMasiva.Carpetas = listaCarpetas;
+				var pathExportacion = GeneraPathExportacionUtil.generarPath(path, parametrosExportacionMasiva);
+
+				if (!_directoryService.Exists(pathExportacion))
+                {
+                    _directoryService.CreateDirectoryConPermisos(pathExportacion);
+                }
+
+                pathXML = parametrosExportacionMasiva.PathXMLStorage;
+                pathPDF = parametrosExportacionMasiva.PathPDFStorage;
+                pathPDFAcuse = parametrosExportacionMasiva.PathPDFAcuseStorage;
+
+                string nombreXMLConFormato = "";
+                string nombrePDFConFormato = "";
+                string nombrePDFAcuseConFormato = "";
+
+                // This reads Exportacion from the parameters' configuration, while the name list
+                // below comes from the service's own configuration.
+                if (parametrosExportacionMasiva.Configuracion.Exportacion.IsRenombrarArchivo)
+                {
+                    string[] nombres = _configuracion.Exportacion?.NombresUsados?.Split(',');
+                    parametrosExportacionMasiva.Nombres = nombres;
+
+                    var nombreArchivo = RenombrarXmlUtil.renombramientoArchivo(parametrosExportacionMasiva);
+
+                    uuid = nombreArchivo;
+
+                }
+                else{
+                    uuid = parametrosExportacionMasiva.UUID;
+                }
+
+                // All three files share one base name. The acknowledgement gets the "_Acuse"
+                // suffix so it does not overwrite the invoice PDF of the same name.
+                nombreXMLConFormato =  uuid +  ".xml";
+                nombrePDFConFormato = uuid + ".pdf";
+                nombrePDFAcuseConFormato = uuid + "_Acuse.pdf";
+
+                pathDestinoXML = Path.Combine(pathExportacion, nombreXMLConFormato);
+                pathDestinoPDF = Path.Combine(pathExportacion, nombrePDFConFormato);
+                pathDestinoPDFAcuse = Path.Combine(pathExportacion, nombrePDFAcuseConFormato);
+
+
+                // An empty source path skips that file, so an invoice with no acknowledgement
+                // still exports its XML and PDF.
+                if (!string.IsNullOrWhiteSpace(pathXML))
+                {
+                    await copiarArchivoAsync(pathXML, pathDestinoXML);
+                }
+
+                if (!string.IsNullOrWhiteSpace(pathPDF))
+                {
+                    await copiarArchivoAsync(pathPDF, pathDestinoPDF);
+                }
+
+                if (!string.IsNullOrWhiteSpace(pathPDFAcuse))
+                {
+                    await copiarArchivoAsync(pathPDFAcuse, pathDestinoPDFAcuse);
+                }
+                
+               
+            }
+            catch (UnauthorizedAccessException ex)
+            {
+                Log.Error(ex, ex.Message);
+            }
+            catch (Exception ex)
+            {
+                Log.Error(ex, ex.Message);
+            }
+
+        }
+
+        /// <summary>
+        /// Overwrites the destination by deleting any existing file first, then copying the source.
+        /// </summary>
+        private async Task copiarArchivoAsync(string pathFullOrigen, string pathFullXMLDestino)
+        {
+            string combinedPath = Path.Combine(pathFullXMLDestino);
+
+            if (_fileService.Exists(combinedPath))
+            {
+                await _fileService.DeleteFileAsync(pathFullXMLDestino);
+            }
+
+            await _fileService.CopyFileAsync(pathFullOrigen, pathFullXMLDestino);
+            Log.Debug("Copiando archivo: " + pathFullXMLDestino + " ");
+
+            // Sets a process-wide remoting lease setting on every copy.
+            LifetimeServices.LeaseManagerPollTime = TimeSpan.FromSeconds(5);
+
+        }
+    
+    }
+}
