@@ -1,4 +1,3 @@
-using PelviTec.Common.Http;
 using PelviTec.Common.Model.Configuraciones;
 using PelviTec.Common.Model.Parametros;
 using PelviTec.Common.Model.Parametros.ConexionBaseDatos;

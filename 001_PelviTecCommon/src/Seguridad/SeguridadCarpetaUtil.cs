@@ -45,6 +45,8 @@ namespace PelviTec.Common.Seguridad
             var everyoneSid = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
             var dInfo = Directory.CreateDirectory(folderName);
             if (!allUsers) return;
+            // Sin reglas de acceso en la plataforma (Mono fuera de Windows) basta con crear la carpeta
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return;
             var dSecurity = dInfo.GetAccessControl();
             // InheritOnly means this rule reaches files and subfolders created later, not the new
             // folder itself.

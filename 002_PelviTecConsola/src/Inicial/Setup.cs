@@ -6,7 +6,6 @@ using PelviTec.Common.Enumeradores;
 using PelviTec.Common.Model.Configuraciones;
 using PelviTec.Common.Model.Parametros.ConexionBaseDatos;
 using PelviTec.Core.Servicios.Configuraciones;
-using PelviTec.Infraestructure.Conexiones;
 using PelviTec.Infraestructure.Migraciones;
 using Serilog;
 using Serilog.Events;

@@ -25,6 +25,8 @@ namespace PelviTec.Infraestructure.IO
         {
             var everyone = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
             DirectoryInfo info = Directory.CreateDirectory(directory);
+            // Sin reglas de acceso en la plataforma (Mono fuera de Windows) basta con crear la carpeta
+            if (System.Environment.OSVersion.Platform != System.PlatformID.Win32NT) return;
             var security = info.GetAccessControl();
 
             // InheritOnly with container and object inheritance means the rule applies to files

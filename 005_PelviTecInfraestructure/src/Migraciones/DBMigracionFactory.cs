@@ -22,17 +22,17 @@ namespace PelviTec.Infraestructure.Migraciones
             {
                 // Each case constructs and migrates in one step; a failing migration propagates
                 // its exception out of this method.
-                case TipoDB.SQLITE:
+                case TipoDB.Sqlite:
                     iDBMigracion = new DBFluentMigracionSqlite(connectionString);
                     iDBMigracion.up();
                     break;
 
-                case TipoDB.MYSQL:
+                case TipoDB.Mysql:
                     iDBMigracion = new DBFluentMigrationMysql(connectionString);
                     iDBMigracion.up();
                     break;
 
-                case TipoDB.SQLSERVER:
+                case TipoDB.SqlServer:
                     iDBMigracion = new DBFluentMigrationSqlServer(connectionString);
                     iDBMigracion.up();
                     break;

@@ -15,7 +15,7 @@ namespace PelviTec.Infraestructure.Persistencia
             Compiler compiler = null;
             switch (tipoBD)
             {
-                case TipoDB.MSSQL:
+                case TipoDB.SqlServer:
                     // Legacy pagination makes Limit/Offset compile to ROW_NUMBER() rather than
                     // OFFSET/FETCH, which older SQL Server versions do not accept.
                     compiler = new SqlServerCompiler
@@ -24,11 +24,11 @@ namespace PelviTec.Infraestructure.Persistencia
                     };
                     break;
 
-                case TipoDB.MySQL:
+                case TipoDB.Mysql:
                     compiler = new MySqlCompiler();
                     break;
 
-                case TipoDB.SQLite:
+                case TipoDB.Sqlite:
                     compiler = new SqliteCompiler();
                     break;
             }

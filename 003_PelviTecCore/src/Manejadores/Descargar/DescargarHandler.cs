@@ -3,7 +3,6 @@ using PelviTec.Common.Contractos.Servicios.Persistencia.Base;
 using PelviTec.Common.Model;
 using PelviTec.Common.Model.Configuraciones;
 using PelviTec.Common.Model.Parametros;
-using PelviTec.Common.Responses;
 using PelviTec.Common.Utilerias;
 using PelviTec.Core.Servicios.Comunicaciones;
 using PelviTec.Core.Servicios.Persistencia.Comprobantes;

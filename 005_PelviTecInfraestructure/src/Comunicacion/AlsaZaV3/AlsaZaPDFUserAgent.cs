@@ -30,9 +30,8 @@ namespace PelviTec.Infraestructure.Comunicacion.AlsaZaV3
 
         public async Task<Response> enviarAsync(Request request)
         {
-            // The request is only built for POST; with any other method httpWebRequest is still
-            // null here on a new instance, or stale from an earlier call.
-            if (request.HttpMethod == HttpMethod.POST)
+            // The request is only built for GET, the method RequestAlsaZaFactory.newPDF uses.
+            if (request.HttpMethod == HttpMethod.GET)
             {
                 httpWebRequest = (HttpWebRequest)WebRequest.Create(request.Uri.AbsoluteUri.ToString());
                 httpWebRequest.Method = request.HttpMethod.ToString();

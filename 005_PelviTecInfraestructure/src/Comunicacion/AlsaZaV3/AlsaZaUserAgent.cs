@@ -82,7 +82,7 @@ namespace PelviTec.Infraestructure.Comunicacion.AlsaZaV3
 
                 switch (request.MediaType)
                 {
-                    case MediaType.formEncoded:
+                    case MediaType.X_WWW_FORM_URLENCODED:
                         // Only form-encoded bodies are written; for other media types no body is
                         // sent.
                         await this.handleFormEncodedAsync(httpWebRequest, request.Entity);
@@ -159,7 +159,7 @@ namespace PelviTec.Infraestructure.Comunicacion.AlsaZaV3
 
                 switch (request.MediaType)
                 {
-                    case MediaType.formEncoded:
+                    case MediaType.X_WWW_FORM_URLENCODED:
                         this.handleFormEncoded(httpWebRequest, request.Entity);
                         break;
                 }

@@ -1,5 +1,4 @@
 using PelviTec.Common.Contractos.Migraciones;
-using PelviTec.Infraestructure.Migraciones.Plan;
 using FluentMigrator.Runner;
 using Microsoft.Extensions.DependencyInjection;
 using Serilog;

@@ -1,5 +1,4 @@
 using PelviTec.Common.Enumeradores;
-using PelviTec.Common.Http.Request;
 using PelviTec.Common.Model.Http;
 
 using System.Data.SqlClient;

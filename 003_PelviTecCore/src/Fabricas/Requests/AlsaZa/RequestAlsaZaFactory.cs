@@ -235,7 +235,7 @@ namespace PelviTec.Core.Fabricas.Requests.AlsaZa
             Uri url = new Uri(uriBuilder.ToString());
             Request request = new Request(url, HttpMethod.GET);
             request.Token = token;
-            request.ContentTypeEnum = ContentTypeEnum.xml;
+            request.ContentTypeEnum = ContentTypeEnum.XML;
             request.PathSalida = pathSalida;
             request.Proxy = _configuracion?.Proxy;
             return request;
@@ -270,7 +270,7 @@ namespace PelviTec.Core.Fabricas.Requests.AlsaZa
             Uri url = new Uri(uriBuilder.ToString());
             Request request = new Request(url, HttpMethod.GET);
             request.Token = token;
-            request.ContentTypeEnum = ContentTypeEnum.pdf;
+            request.ContentTypeEnum = ContentTypeEnum.PDF;
             request.PathSalida = pathSalida;
             request.Proxy = _configuracion?.Proxy;
             return request;

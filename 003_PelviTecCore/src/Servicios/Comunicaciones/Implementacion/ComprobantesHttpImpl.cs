@@ -102,8 +102,8 @@ namespace PelviTec.Core.Servicios.Comunicaciones.Implementacion
         throw new Exception("El número de pagina es requerido");
       }
 
-      Request request = _requestAlsaZaFactory.solicitudComprobantes(fechaInicio: _parametrosConsultaComprobantes.FechaInicial,
-                                                                          fechaTermino: _parametrosConsultaComprobantes.FechaFinal,
+      Request request = _requestAlsaZaFactory.solicitudComprobantes(fechaInicial: _parametrosConsultaComprobantes.FechaInicial,
+                                                                          fechaFinal: _parametrosConsultaComprobantes.FechaFinal,
                                                                           pagina: pagina, 
                                                                           token: token);
 

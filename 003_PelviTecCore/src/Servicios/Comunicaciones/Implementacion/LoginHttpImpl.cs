@@ -32,7 +32,7 @@ namespace PelviTec.Core.Servicios.Comunicaciones.Implementacion
 
     public string getToken()
     {
-      return "";
+      return this._responseLogin?.token;
     }
 
     /// <summary>

@@ -94,4 +94,25 @@ public class ApikeyService : IApikeyService
         IEnumerable<Apikey> empresas = await _apikeyRepositorio.getAllAsync();
         return ApikeyProfile.MapingIEnumerableEntidadAModelo(empresas);
     }
+
+    /// <summary>
+    /// Looks a key up by its email.
+    /// </summary>
+    public async Task<ApikeyModel> getAsync(string id)
+    {
+        Apikey api = await _apikeyRepositorio.getAsync(id);
+        return ApikeyProfile.MapeoEntidadAModelo(api);
+    }
+
+    /// <summary>
+    /// Updates the key stored for the model's email.
+    /// </summary>
+    public async Task<bool> updateAsync(ApikeyModel obj)
+    {
+        if (obj == null)
+        {
+            throw new Exception();
+        }
+        return await _apikeyRepositorio.updateAsync(ApikeyProfile.MapeoModeloAEntidad(obj));
+    }
 }

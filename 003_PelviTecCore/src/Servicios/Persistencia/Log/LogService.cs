@@ -42,7 +42,7 @@ namespace PelviTec.Core.Servicios.Persistencia.Log
 
         public async Task<LogModel> getAsync(string id)
         {
-            var log = await _logRepositorio.getAsync(id);
+            var log = _logRepositorio.get(id);
             return LogProfile.MapeoEntidadAModelo(log);
         }
 

@@ -181,5 +181,43 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Credencial
             }
             return obj;
         }
+
+        /// <summary>
+        /// The id parameter is matched against the Email column; null when no row has it.
+        /// </summary>
+        public async Task<Apikey> getAsync(string id)
+        {
+            Apikey obj;
+            try
+            {
+                using (var conexion = DBConexion.GetConnection(_tipoDB, _dbConnection.ConnectionString))
+                {
+                    using (var db = new QueryFactory(conexion, KataCompilerFactory.selectDB(_tipoDB)))
+                    {
+                        var query = db.Query("Apikey").Where("Email", id);
+                        await conexion.OpenAsync();
+                        using (var transaccion = conexion.BeginTransaction())
+                        {
+                            obj = await query.FirstOrDefaultAsync<Apikey>(transaccion);
+                            transaccion.Commit();
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.Error(ex.Message, ex);
+                throw;
+            }
+            return obj;
+        }
+
+        /// <summary>
+        /// Same as updateApiKeyAsync, with the email and key taken from obj.
+        /// </summary>
+        public async Task<bool> updateAsync(Apikey obj)
+        {
+            return await updateApiKeyAsync(obj.Email, obj.ApiKey);
+        }
     }
 }

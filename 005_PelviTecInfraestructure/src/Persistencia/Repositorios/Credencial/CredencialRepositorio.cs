@@ -4,6 +4,7 @@ using PelviTec.Common.Entidades;
 using PelviTec.Common.Enumeradores;
 using PelviTec.Infraestructure;
 using Serilog;
+using SqlKata.Execution;
 using System;
 using System.Collections.Generic;
 using System.Data;
