@@ -514,10 +514,10 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Comprobantes
                         using (DbTransaction transaccion = conexion.BeginTransaction())
                         {
                             // An anonymous object with a single property makes the UPDATE write
-                            // only PathPDFAmazon and leave every other column as it is.
+                            // only PathPDFStorage and leave every other column as it is.
                             resultado = await query.UpdateAsync(new
                             {
-                                PathPDFAmazon = pathPdfStorage
+                                PathPDFStorage = pathPdfStorage
                             }, transaction: transaccion);
                             transaccion.Commit();
 
@@ -558,11 +558,11 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Comprobantes
                         await conexion.OpenAsync();
                         using (DbTransaction transaccion = conexion.BeginTransaction())
                         {
-                            // Only PathPDFAcuseAmazon is written; the rest of the row is left as
+                            // Only PathPDFAcuseStorage is written; the rest of the row is left as
                             // it is.
                             resultado = await query.UpdateAsync(new
                             {
-                                PathPDFAcuseAmazon = pathPdfStorage
+                                PathPDFAcuseStorage = pathPdfStorage
                             }, transaction: transaccion);
                             transaccion.Commit();
 
@@ -602,10 +602,10 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Comprobantes
                         await conexion.OpenAsync();
                         using (DbTransaction transaccion = conexion.BeginTransaction())
                         {
-                            // Only PathXMLAmazon is written; the rest of the row is left as it is.
+                            // Only PathXMLStorage is written; the rest of the row is left as it is.
                             resultado = await query.UpdateAsync(new
                             {
-                                PathXMLAmazon = pathXmlStorage
+                                PathXMLStorage = pathXmlStorage
                             }, transaction: transaccion);
                             transaccion.Commit();
 
