@@ -1,8 +1,5 @@
-using PelviTec.Common.BaseDatos;
-using PelviTec.Common.Enumeradores;
 using PelviTec.Common.Model.Configuraciones;
 using PelviTec.Common.Model.Parametros.ConexionBaseDatos;
-using PelviTec.Infraestructure.Migraciones;
 using System;
 using System.IO;
 using System.Net;
@@ -60,22 +57,13 @@ namespace PelviTec.Tests
             return configuracion;
         }
 
+        /// <summary>
+        /// Migra la base de la configuracion con el Setup de la consola
+        /// </summary>
         public static void Migrar(Configuracion configuracion)
         {
-            var parametros = new ParametrosDBConexion
-            {
-                DataSource = configuracion.BD.Host,
-                Puerto = configuracion.BD.Puerto,
-                BaseDatos = configuracion.BD.BaseDatos,
-                Usuario = configuracion.BD.Usuario,
-                Password = configuracion.BD.Password,
-                PathSqlite = configuracion.RutaArchivos.RutaBD,
-                TipoDB = TipoDBParse.TipoDBParseStringToObject(configuracion.BD.TipoDB)
-            };
-            parametros.ConexionStrings = DBConexion.getIDbConnection(parametros.TipoDB, parametros).ConnectionString;
-            var migracion = new DBMigracionImpl();
-            migracion.migration(parametros);
-            Assert.True(migracion.isCorrect());
+            Consola.Inicial.Setup.Configuracion = configuracion;
+            Consola.Inicial.Setup.iniciarMigracion();
         }
 
         public static int PuertoLibre()

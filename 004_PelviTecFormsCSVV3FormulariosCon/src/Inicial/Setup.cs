@@ -1,7 +1,6 @@
 using PelviTec.Common.Contractos.Core.Servicios.Configuraciones;
 using PelviTec.Common.Model.Configuraciones;
 using PelviTec.Core.Servicios.Configuraciones;
-using System;
 
 namespace PelviTec.Forms.CSV_V3.Inicial
 {
@@ -14,16 +13,8 @@ namespace PelviTec.Forms.CSV_V3.Inicial
 
         public static void iniciarConfiguration()
         {
-            try
-            {
-                IConfiguracionService configService = new ConfiguracionService(null);
-                var result = configService.agregar(null, null, null, ".yaml");
-                Configuracion = configService.getConfiguracion(result);
-            }
-            catch (Exception e)
-            {
-                throw new Exception("Error extraer la configuración | Mensaje: " + e.Message);
-            }
+            IConfiguracionService configService = new ConfiguracionService(null);
+            Configuracion = configService.getConfiguracion(configService.agregar(null, null, null, ".yaml"));
         }
     }
 }
