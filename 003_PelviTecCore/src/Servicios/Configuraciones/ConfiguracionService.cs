@@ -27,12 +27,12 @@ namespace PelviTec.Core.Servicios.Configuraciones
 
         public string agregar(Configuracion configuracion = null, string path = null, string nombreYML = null, string formato = ".yaml")
         {
-            return agregarEnCarpeta(path ?? PathAlsaZaProgramDataUtil.PathAlsaZa(TipoCarpeta.CONFIGURACION), configuracion, nombreYML, formato);
+            return agregarEnCarpeta(carpeta(path, null), configuracion, nombreYML, formato);
         }
 
         public string agregarCambiarRuta(Configuracion configuracion = null, string path = null, string nombreYML = null, string formato = ".yaml")
         {
-            return agregarEnCarpeta(path ?? PathAlsaZaProgramDataUtil.PathAlsaZa(TipoCarpeta.CONFIGURACION, configuracion), configuracion, nombreYML, formato);
+            return agregarEnCarpeta(carpeta(path, configuracion), configuracion, nombreYML, formato);
         }
 
         /// <summary>
@@ -40,7 +40,7 @@ namespace PelviTec.Core.Servicios.Configuraciones
         /// </summary>
         public void construir(string path = null, string nombreYML = null, string formato = ".yaml")
         {
-            escribir(nombreArchivo(path ?? PathAlsaZaProgramDataUtil.PathAlsaZa(TipoCarpeta.CONFIGURACION), nombreYML, formato), configuracionDefault());
+            escribir(nombreArchivo(carpeta(path, null), nombreYML, formato), configuracionDefault());
         }
 
         public Configuracion getConfiguracion(string yaml)
@@ -50,26 +50,40 @@ namespace PelviTec.Core.Servicios.Configuraciones
 
         public void guardar(string path = null, string nombreYML = null, Configuracion configuracion = null)
         {
-            string archivo = path == null && nombreYML == null ? _pathArchivo : nombreArchivo(path ?? PathAlsaZaProgramDataUtil.PathAlsaZa(TipoCarpeta.CONFIGURACION), nombreYML, ".yaml");
-            escribir(archivo, configuracion ?? _configuracion);
+            escribir(archivoGuardar(path, nombreYML, null), configuracion ?? _configuracion);
         }
 
         public void guardarCambiarRuta(Configuracion configuracion = null, string path = null, string nombreYML = null)
         {
             configuracion = configuracion ?? _configuracion;
-            string archivo = path == null && nombreYML == null ? _pathArchivo : nombreArchivo(path ?? PathAlsaZaProgramDataUtil.PathAlsaZa(TipoCarpeta.CONFIGURACION, configuracion), nombreYML, ".yaml");
-            escribir(archivo, configuracion);
+            escribir(archivoGuardar(path, nombreYML, configuracion), configuracion);
         }
 
-        private string agregarEnCarpeta(string carpeta, Configuracion configuracion, string nombreYML, string formato)
+        private string agregarEnCarpeta(string carpetaYML, Configuracion configuracion, string nombreYML, string formato)
         {
             _configuracion = configuracion;
-            _pathArchivo = nombreArchivo(carpeta, nombreYML, formato);
+            _pathArchivo = nombreArchivo(carpetaYML, nombreYML, formato);
             if (!File.Exists(_pathArchivo))
             {
-                construir(carpeta, nombreYML, formato);
+                escribir(_pathArchivo, configuracionDefault());
             }
             return _pathArchivo;
+        }
+
+        /// <summary>
+        /// Sin path ni nombre es el archivo que guardo agregar
+        /// </summary>
+        private string archivoGuardar(string path, string nombreYML, Configuracion configuracionRuta)
+        {
+            return path == null && nombreYML == null ? _pathArchivo : nombreArchivo(carpeta(path, configuracionRuta), nombreYML, ".yaml");
+        }
+
+        /// <summary>
+        /// El path dado, o la carpeta CONFIGURACION que PathAlsaZa da para la configuracion
+        /// </summary>
+        private static string carpeta(string path, Configuracion configuracion)
+        {
+            return path ?? PathAlsaZaProgramDataUtil.PathAlsaZa(TipoCarpeta.CONFIGURACION, configuracion);
         }
 
         private static string nombreArchivo(string carpeta, string nombreYML, string formato)
