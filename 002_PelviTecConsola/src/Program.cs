@@ -35,6 +35,8 @@ namespace PelviTec.Consola
         [DllImport("Kernel32")]
         private static extern bool SetConsoleCtrlHandler(SetConsoleCtrlEventHandler handler, bool add);
         private delegate bool SetConsoleCtrlEventHandler(CtrlType sig);
+        // Kept for the whole run, so the collector cannot free the delegate that native code calls.
+        private static SetConsoleCtrlEventHandler _handler;
 
         private enum CtrlType
         {
@@ -49,12 +51,14 @@ namespace PelviTec.Consola
 
         static void Main(string[] args)
         {
+            int codigoSalida = 0;
             try
             {
                 // The handler is registered before setup so that closing the window during setup
                 // still ends the process. Until iniciarLog runs, Log.Logger is Serilog's silent
                 // default, so the exit message written there is dropped.
-                SetConsoleCtrlHandler(new SetConsoleCtrlEventHandler(Handler), true);
+                _handler = new SetConsoleCtrlEventHandler(Handler);
+                SetConsoleCtrlHandler(_handler, true);
 
                 Inicial.Setup.iniciarTodo();
                 Configuracion = Inicial.Setup.Configuracion;
@@ -67,14 +71,15 @@ namespace PelviTec.Consola
                 MainAsync().Wait();
                 Thread.Sleep(500);
             }
-            catch (Exception)
+            catch (Exception e)
             {
-                Log.Debug("Error desde el main");
+                Log.Error(e, "Error desde el main");
+                codigoSalida = 1;
                 // Waits 50 seconds before exiting, so the window stays open after a failure.
                 Thread.Sleep(50000);
             }
-            // Both the success path and the failure path exit with code 0.
-            Environment.Exit(0);
+            // A failure exits with code 1.
+            Environment.Exit(codigoSalida);
         }
 
         static async Task MainAsync()

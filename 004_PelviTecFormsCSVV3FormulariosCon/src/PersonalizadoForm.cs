@@ -13,7 +13,7 @@ namespace PelviTec.Forms.CSV_V3.Formularios.Configuracion
         public PersonalizadoForm(IConfiguracionService configuracionService = null)
         {
             InitializeComponent();
-            _configuracionService = new ConfiguracionService();
+            _configuracionService = configuracionService ?? new ConfiguracionService();
         }
 
         /// <summary>

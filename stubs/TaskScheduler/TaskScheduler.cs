@@ -86,6 +86,7 @@ namespace Microsoft.Win32.TaskScheduler
 
     public class TaskSettings
     {
+        public bool Enabled { get; set; } = true;
         public bool Hidden { get; set; }
         public TaskInstancesPolicy MultipleInstances { get; set; }
         public bool DisallowStartIfOnBatteries { get; set; }

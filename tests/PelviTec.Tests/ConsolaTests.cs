@@ -123,6 +123,7 @@ namespace PelviTec.Tests
             var servicio = new LogService(Setup.Configuracion);
             Assert.Equal(3, await servicio.countAsync());
             Assert.Equal(1, await servicio.countAsync(new ParametrosBusquedaLog { TipoEvento = "error" }));
+            Assert.Equal(3, await servicio.countAsync(new ParametrosBusquedaLog { TipoEvento = "Todos" }));
             Assert.Equal(new[] { "Comprobante guardado del RFC AAA010101AAA" },
                          (await servicio.getAllAsync(new ParametrosBusquedaLog { RFC = "aaa010101aaa", Fecha = DateTime.Now.ToString("yyyy-MM-dd") }, 0, 10)).Select(x => x.RenderedMessage));
             Assert.Equal(new[] { "No se descargo el XML del RFC BBB020202BBB" },

@@ -8,6 +8,7 @@ using PelviTec.Core.Servicios.Comunicaciones;
 using PelviTec.Core.Servicios.ExportacionMasiva;
 using PelviTec.Core.Servicios.Persistencia.Comprobantes;
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -56,6 +57,8 @@ namespace PelviTec.Tests
 
             string carpeta = Path.Combine(destino, "XAXX010101000", "INGRESO");
             Assert.Equal(new[] { "<xml/>", "pdf", "acuse" }, new[] { "UUID-1_2026.xml", "UUID-1_2026.pdf", "UUID-1_2026_Acuse.pdf" }.Select(f => File.ReadAllText(Path.Combine(carpeta, f))));
+
+            await Assert.ThrowsAsync<Exception>(() => new ExportacionMasivaService(configuracion).expotarAsync(Path.Combine(destino, "no-existe"), parametros));
         }
 
         [Fact]
@@ -91,6 +94,8 @@ namespace PelviTec.Tests
                 Assert.Equal(new[] { "AAA010101AAA_A_102.xml", "AAA010101AAA_A_102.pdf", "AAA010101AAA_A_102_Acuse.pdf" }.Select(f => Path.Combine(carpeta, f)),
                              new[] { guardado.PathXMLStorage, guardado.PathPDFStorage, guardado.PathPDFAcuseStorage }.Select(Path.GetFullPath));
                 Assert.Contains("Acuse de cancelacion", File.ReadAllText(guardado.PathPDFAcuseStorage));
+
+                await Assert.ThrowsAsync<Exception>(() => new DescargarHandler(configuracion).hadlerAsync(null));
             }
         }
 
@@ -121,6 +126,25 @@ namespace PelviTec.Tests
 
             parametros.Nombres = null;
             Assert.Equal("", RenombrarXmlUtil.renombramientoArchivo(parametros));
+        }
+
+        [Fact]
+        public void SinFechaDeEmisionSeUsaElTextoSinFechaEnCualquierCultura()
+        {
+            var cultura = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            try
+            {
+                var parametros = Parametros(Entorno.Configuracion("/"), "Año", "Mes", "Día");
+                parametros.FechaEmision = default(DateTime);
+                parametros.Nombres = new[] { "año", "mes", "dia" };
+                Assert.Equal(@"/raiz\SinAño\SinMes\SinDia", GeneraPathExportacionUtil.generarPath("/raiz", parametros));
+                Assert.Equal("SinAño_SinMes_SinDia", RenombrarXmlUtil.renombramientoArchivo(parametros));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = cultura;
+            }
         }
     }
 }

@@ -4,6 +4,7 @@ using PelviTec.Common.Model.Configuraciones;
 using PelviTec.Common.Model.Parametros;
 using PelviTec.Core.Fabricas.Requests.AlsaZa;
 using PelviTec.Core.Servicios.Comunicaciones;
+using PelviTec.Infraestructure.Comunicacion.AlsaZaV3;
 using System;
 using System.IO;
 using System.Linq;
@@ -49,6 +50,7 @@ namespace PelviTec.Tests
             var refresh = await servicio.refreshTokenAsync(login.getToken());
             Assert.NotEqual(login.getToken(), refresh.getToken());
             Assert.False(string.IsNullOrEmpty(refresh.getToken()));
+            Assert.Equal(200, new AlsaZaUserAgent().enviar(new RequestAlsaZaFactory(_configuracion).newRefreshToken(refresh.getToken())).Codigo);
 
             var error = await Assert.ThrowsAsync<Exception>(() => servicio.enviarAsync(new CredencialModel { Email = "uno@example.com", Password = "x", Apikey = "otra" }));
             Assert.Equal("401 - La api-key no es valida", error.Message);
@@ -96,6 +98,7 @@ namespace PelviTec.Tests
 
             Assert.Contains("UUID=\"" + uuid + "\"", File.ReadAllText(Path.Combine(carpeta, "f.xml")));
             Assert.Equal(File.ReadAllText(Path.Combine(Entorno.DatosApi, "archivos", "acuse", uuid + ".pdf")), File.ReadAllText(Path.Combine(carpeta, "f.pdf")));
+
         }
 
         [Fact]

@@ -50,6 +50,9 @@ namespace PelviTec.Tests
             Assert.False(await servicio.getExisUUIDtAsync("UUID-9"));
             Assert.Equal(new[] { "UUID-2" }, (await servicio.getAllAsync(new ParametrosBusquedaComprobante { BusquedaAutomatica = "bbb0" }, 0, 10)).Select(x => x.UUID));
             Assert.Equal(new[] { "UUID-3", "UUID-1" }, (await servicio.getAllAsync(new ParametrosBusquedaComprobante { BusquedaAvanzada = true, RFCEmisor = "aaa", Estatus = "vigente" }, 0, 10)).Select(x => x.UUID));
+            Assert.Equal(new[] { "UUID-3" }, (await servicio.getAllAsync(new ParametrosBusquedaComprobante { BusquedaAvanzada = true, RFCEmisor = "aaa" }, 0, 1)).Select(x => x.UUID));
+            Assert.Equal(new[] { "UUID-1" }, (await servicio.getAllAsync(new ParametrosBusquedaComprobante { BusquedaAvanzada = true, RFCEmisor = "aaa" }, 1, 1)).Select(x => x.UUID));
+            Assert.Equal(new[] { "UUID-3", "UUID-1" }, (await servicio.getAllAsync(new ParametrosBusquedaComprobante { BusquedaAutomatica = "aaa0" })).Select(x => x.UUID));
             Assert.Equal(3, await servicio.countAsync());
             Assert.Equal(1, await servicio.countAsync(new ParametrosBusquedaComprobante { BusquedaAvanzada = true, RFCEmisor = "AAA", isFecha = true, FechaDesde = new DateTime(2026, 5, 20), FechaHasta = new DateTime(2026, 5, 20) }));
             Assert.Equal(2, await servicio.countAsyncRapido(new ParametrosBusquedaComprobante { FechaDesde = new DateTime(2026, 2, 10), FechaHasta = new DateTime(2026, 3, 5) }));
@@ -65,6 +68,7 @@ namespace PelviTec.Tests
         public async Task ComprobantesGuardanSusRutasYSeBorranPorFecha()
         {
             var servicio = new ComprobanteService(Entorno.ConfiguracionSqlite());
+            var otraBase = new ComprobanteService(Entorno.ConfiguracionSqlite());
             await servicio.addAsync(Comprobante("UUID-1", "AAA010101AAA", new DateTime(2026, 2, 10)));
             await servicio.addAsync(Comprobante("UUID-2", "AAA010101AAA", new DateTime(2026, 3, 5)));
 
@@ -74,6 +78,13 @@ namespace PelviTec.Tests
             var guardado = await servicio.getAsync("UUID-1");
             Assert.Equal(new[] { "/datos/UUID-1.xml", "/datos/UUID-1.pdf", "/datos/UUID-1_Acuse.pdf", "xml/UUID-1.xml" },
                          new[] { guardado.PathXMLStorage, guardado.PathPDFStorage, guardado.PathPDFAcuseStorage, guardado.PathXMLAmazon });
+
+            Assert.True(await servicio.updateAsync(Comprobante("UUID-1", "AAA010101AAA", new DateTime(2026, 2, 10), "CANCELADO")));
+            var actualizado = await servicio.getAsync("UUID-1");
+            Assert.Equal(new[] { "CANCELADO", guardado.IdComprobanteMetadata, "/datos/UUID-1.xml", "/datos/UUID-1.pdf", "/datos/UUID-1_Acuse.pdf" },
+                         new[] { actualizado.Estatus, actualizado.IdComprobanteMetadata, actualizado.PathXMLStorage, actualizado.PathPDFStorage, actualizado.PathPDFAcuseStorage });
+
+            Assert.Equal(0, await otraBase.countAsync());
 
             Assert.True(await servicio.deleteWHereFullAsync(new ParametrosBusquedaComprobante { FechaDesde = new DateTime(2026, 3, 5), FechaHasta = new DateTime(2026, 3, 5) }, 0, 0));
             Assert.Equal(new[] { "UUID-1" }, (await servicio.getAllAsync()).Select(x => x.UUID));
@@ -105,8 +116,11 @@ namespace PelviTec.Tests
             var configuracion = Entorno.ConfiguracionSqlite();
             var credenciales = new CredencialService(configuracion);
             await credenciales.addAsync(new CredencialModel { Email = "uno@example.com", Password = "a", FechaExpiracion = DateTime.Today });
+            await credenciales.addAsync(new CredencialModel { Email = "dos@example.com", Password = "c", FechaExpiracion = DateTime.Today });
             await credenciales.addAsync(new CredencialModel { Email = "uno@example.com", Password = "b", FechaExpiracion = DateTime.Today });
             Assert.True(await credenciales.updateApiKeyAsync("uno@example.com", "token-1"));
+            Assert.Equal("c", (await credenciales.getAsync("dos@example.com"))?.Password);
+            await credenciales.deleteAsync(new CredencialModel { Email = "dos@example.com" });
             var credencial = Assert.Single(await credenciales.getAllAsync());
             Assert.Equal(new[] { "b", "token-1" }, new[] { credencial.Password, (await credenciales.getFirstAsync()).Token });
 

@@ -23,9 +23,12 @@ namespace PelviTec.Tests
             Assert.EndsWith("PelviTec.Consola.exe", ((ExecAction)tarea.Definition.Actions.Single()).Path);
             Assert.Equal(inicio.ToString(FORMATO), ProgramadorSincronizacionService.getSiguienteFechaTarea());
 
+            Assert.True(tarea.Definition.Settings.Enabled);
+
             var pasado = DateTime.Now.AddMinutes(-45);
-            ProgramadorSincronizacionService.crearTarea(configuracion, null, pasado, true);
+            ProgramadorSincronizacionService.crearTarea(configuracion, null, pasado, false);
             Assert.Single(new TaskService().RootFolder.GetTasks());
+            Assert.False(ProgramadorSincronizacionService.getTarea().Definition.Settings.Enabled);
             Assert.Equal(pasado.AddMinutes(60).ToString(FORMATO), ProgramadorSincronizacionService.getSiguienteFechaTarea());
 
             ProgramadorSincronizacionService.deleteTarea();

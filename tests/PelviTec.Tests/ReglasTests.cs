@@ -49,19 +49,20 @@ namespace PelviTec.Tests
         [Fact]
         public void LaConexionCorrespondeAlTipoDeBaseDeDatos()
         {
-            var parametros = new ParametrosDBConexion { DataSource = "servidor", Puerto = "3306", BaseDatos = "alsaza", Usuario = "usuario", Password = EncryptAES.EncryptKey("s3cr3to"), PathSqlite = "/datos" };
+            var parametros = new ParametrosDBConexion { DataSource = "servidor", Puerto = "3306", BaseDatos = "alsaza", Usuario = "usuario", Password = EncryptAES.EncryptKey("s3;cr=to"), PathSqlite = "/datos" };
 
             var sqlite = DBConexion.getIDbConnection(TipoDB.Sqlite, parametros);
             Assert.IsType<SQLiteConnection>(sqlite);
             Assert.StartsWith(@"Data Source=/datos\AlsaZa.db;", sqlite.ConnectionString);
+            Assert.StartsWith(@"Data Source=/datos\Otra.db;", CadenaConexionBD.ConnectionStringSqlite("/datos", "Otra.db"));
 
             var mysql = new MySqlConnectionStringBuilder(CadenaConexionBD.ConnectionStringMysql(parametros));
             Assert.IsType<MySqlConnection>(DBConexion.getIDbConnection(TipoDB.Mysql, parametros));
-            Assert.Equal(new object[] { "servidor", 3306u, "alsaza", "usuario", "s3cr3to" }, new object[] { mysql.Server, mysql.Port, mysql.Database, mysql.UserID, mysql.Password });
+            Assert.Equal(new object[] { "servidor", 3306u, "alsaza", "usuario", "s3;cr=to" }, new object[] { mysql.Server, mysql.Port, mysql.Database, mysql.UserID, mysql.Password });
 
             var sqlServer = DBConexion.getIDbConnection(TipoDB.SqlServer, parametros);
             Assert.IsType<SqlConnection>(sqlServer);
-            Assert.Equal("s3cr3to", new SqlConnectionStringBuilder(sqlServer.ConnectionString).Password);
+            Assert.Equal("s3;cr=to", new SqlConnectionStringBuilder(sqlServer.ConnectionString).Password);
 
             Assert.Throws<Exception>(() => DBConexion.getIDbConnection((TipoDB)7, parametros));
         }

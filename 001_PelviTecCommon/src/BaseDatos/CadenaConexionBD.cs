@@ -11,8 +11,8 @@ namespace PelviTec.Common.BaseDatos
     public class CadenaConexionBD
     {
         /// <summary>
-        /// This is static and settable, so changing it changes the file name that both SQLite
-        /// overloads below build into every connection string.
+        /// This is static and settable, so changing it changes the file name that the SQLite
+        /// overloads below build into every connection string that names no other file.
         /// </summary>
         public static String sqlDbFileName { get; set; } = ParametrosDBConexion.NOMBRE_DB_SQLITE;
 
@@ -24,11 +24,11 @@ namespace PelviTec.Common.BaseDatos
         public static string ConnectionStringMysql(ParametrosDBConexion parametros)
         {
             // The password is stored encrypted and is decrypted only here, when the string is
-            // built. Values are joined without escaping, so a ';' inside any value would split
-            // into another key.
-            String cadenaConexion = "Server=" + parametros.DataSource + ";Database=" + parametros.BaseDatos + ";port=" + parametros.Puerto + ";User Id=" + parametros.Usuario + ";password=" + EncryptAES.DecryptKey(parametros.Password) + ";Pooling=True;default command timeout=200000;tablecache=true;MinimumPoolSize=10;maximumpoolsize=50;";
+            // built. The builder quotes it, so a ';' or '=' inside the password stays in that key.
+            String cadenaConexion = "Server=" + parametros.DataSource + ";Database=" + parametros.BaseDatos + ";port=" + parametros.Puerto + ";User Id=" + parametros.Usuario + ";Pooling=True;default command timeout=200000;tablecache=true;MinimumPoolSize=10;maximumpoolsize=50;";
+            var builder = new MySql.Data.MySqlClient.MySqlConnectionStringBuilder(cadenaConexion) { Password = EncryptAES.DecryptKey(parametros.Password) };
 
-            return cadenaConexion;
+            return builder.ConnectionString;
         }
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace PelviTec.Common.BaseDatos
             // FailIfMissing=True makes Open throw when the file does not exist, so the database
             // file must be created before the first connection. The path and file name are joined
             // with a backslash, the Windows separator.
-            String cadenaConexion = "Data Source=" + pathDB + "\\" + sqlDbFileName + ";Version=3; Synchronous=Normal;FailIfMissing=True; PRAGMA journal_mode=WAL;  Pooling=True;Max Pool Size=10; ";
+            String cadenaConexion = "Data Source=" + pathDB + "\\" + sqlDbFileName + ";Version=3; Synchronous=Normal;FailIfMissing=True; Journal Mode=Wal;  Pooling=True;Max Pool Size=10; ";
 
             return cadenaConexion;
         }
@@ -91,7 +91,8 @@ namespace PelviTec.Common.BaseDatos
         /// <returns></returns>
         public static string ConnectionStringSqlite(string pathDB, String nombreBD)
         {
-            String cadenaConexion = "Data Source=" + pathDB + "\\" + sqlDbFileName + ";Version=3; Synchronous=Normal;FailIfMissing=True; PRAGMA journal_mode=WAL;  Pooling=True;Max Pool Size=10; ";
+            // Without a name the static default file is used, as in the overload above.
+            String cadenaConexion = "Data Source=" + pathDB + "\\" + (nombreBD ?? sqlDbFileName) + ";Version=3; Synchronous=Normal;FailIfMissing=True; Journal Mode=Wal;  Pooling=True;Max Pool Size=10; ";
 
             return cadenaConexion;
         }

@@ -108,8 +108,8 @@ namespace PelviTec.Common.BaseDatos
             switch (baseDatos)
             {
                 case TipoDB.Sqlite:
-                    // NombreBaseDatosSqlite is passed but has no effect, because the file name
-                    // comes from CadenaConexionBD.sqlDbFileName.
+                    // Without NombreBaseDatosSqlite the file name comes from
+                    // CadenaConexionBD.sqlDbFileName.
                     cadenaConnection = CadenaConexionBD.ConnectionStringSqlite(parametrosSqlConnection.PathSqlite, parametrosSqlConnection.NombreBaseDatosSqlite);
 
                     break;

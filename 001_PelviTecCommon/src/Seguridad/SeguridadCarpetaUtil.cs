@@ -9,6 +9,8 @@ namespace PelviTec.Common.Seguridad
     {
         public static void modificar(string folderName, bool allUsers)
         {
+            // The rules below are for all users, so without allUsers nothing is granted.
+            if (!allUsers) return;
             SecurityIdentifier adminsSid = new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null);
             // This first rule covers only the folder itself (no inheritance flags), and Set
             // replaces any allow rules that SID already has there.

@@ -122,9 +122,8 @@ namespace PelviTec.Common.Utilerias
 
         private static string generarPathAno(string path, DateTime fecha)
         {
-            // Checks for the default DateTime by comparing its short date text. This only matches
-            // when the current culture writes dates as dd/MM/yyyy or MM/dd/yyyy.
-            if (fecha.ToShortDateString() != "01/01/0001")
+            // Checks for the default DateTime, whatever the current culture's date format.
+            if (fecha.Date != DateTime.MinValue)
             {
                 path = path + BARRA_INVERTIDA + fecha.Year.ToString("");
             }
@@ -138,7 +137,7 @@ namespace PelviTec.Common.Utilerias
         private static string generarPathMes(string path, ParametrosExportacionMasiva parametros)
         {
             DateTime fecha = parametros.FechaEmision;
-            if (fecha.ToShortDateString() != "01/01/0001")
+            if (fecha.Date != DateTime.MinValue)
             {
                 // With ordering turned on, the month number goes first so folders sort in calendar
                 // order, for example "03. Marzo". Otherwise the lowercase Spanish month name is
@@ -166,7 +165,7 @@ namespace PelviTec.Common.Utilerias
 
         private static string generarPathDia(string path, DateTime fecha)
         {
-            if (fecha.ToShortDateString() != "01/01/0001")
+            if (fecha.Date != DateTime.MinValue)
             {
                 // The day always has two digits, so 5 becomes "05".
                 path = path + BARRA_INVERTIDA + fecha.Day.ToString("00");
@@ -293,7 +292,7 @@ namespace PelviTec.Common.Utilerias
         /// </summary>
         public static string generarRFCEmpresa(string path, IEnumerable<EmpresaModel> empresas, string movimiento, string rfcEmisor, string rfcReceptor)
         {
-            string rfcEmpresa = "";
+            string rfcEmpresa = null;
             if (empresas != null && empresas.Count() > 0)
             {
                 movimiento = movimiento?.ToLower().Trim();

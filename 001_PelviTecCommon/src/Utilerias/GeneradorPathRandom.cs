@@ -10,6 +10,8 @@ namespace PelviTec.Common.Utilerias
     /// </summary>
     public class GeneradorPathRandom
     {
+        private static readonly Random random = new Random();
+
         public static String generar(String path)
         {
             String CURRENT_PATH = Path.Combine(path, generatePathRelativa());
@@ -34,9 +36,8 @@ namespace PelviTec.Common.Utilerias
         }
         private static int generateRandomInteger(int min, int max)
         {
-            // A new Random is created on each call. Calls made very close together can get the
-            // same seed and give the same number, which can repeat folder names.
-            Random random = new Random();
+            // One Random serves every call, so calls made very close together still give
+            // different numbers.
             long range = (long)max - (long)min + 1;
             // Maps NextDouble into the range min to max, including both ends. The long math stops
             // max - min + 1 from overflowing.

@@ -124,7 +124,7 @@ namespace PelviTec.Common.Utilerias
         }
         private static string generarNombreAno(string nombreArchivo, DateTime fecha)
         {
-            if (fecha.ToShortDateString() != "01/01/0001")
+            if (fecha.Date != DateTime.MinValue)
             {
                 nombreArchivo = nombreArchivo + GUION_BAJO + fecha.Year.ToString("");
             }
@@ -137,7 +137,7 @@ namespace PelviTec.Common.Utilerias
 
         private static string generarNombreMes(string nombreArchivo, DateTime fecha)
         {
-            if (fecha.ToShortDateString() != "01/01/0001")
+            if (fecha.Date != DateTime.MinValue)
             {
                 // The month is always the lowercase Spanish name here, with no number in front,
                 // for example "marzo".
@@ -153,7 +153,7 @@ namespace PelviTec.Common.Utilerias
 
         private static string generarNombreDia(string nombreArchivo, DateTime fecha)
         {
-            if (fecha.ToShortDateString() != "01/01/0001")
+            if (fecha.Date != DateTime.MinValue)
             {
                 // The day has no leading zero here, so 5 becomes "5", unlike the two-digit folder
                 // names.

@@ -93,6 +93,7 @@ namespace PelviTec.Consola.Inicial
             // Information and above. The file and SQLite writes run on a background worker, so
             // they can lag behind the console.
             Log.Logger = new LoggerConfiguration()
+              .MinimumLevel.Debug()
               .WriteTo
               .ColoredConsole(LogEventLevel.Debug, "{Timestamp:yyyy-MM-dd HH:mm:ss} {Level:u3} {Message}{NewLine}{Exception}")
               .WriteTo.Async(a =>

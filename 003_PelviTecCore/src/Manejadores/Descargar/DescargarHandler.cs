@@ -41,10 +41,13 @@ namespace PelviTec.Core.Manejadores.Descargar
         /// </summary>
         public async Task hadlerAsync(ParametrosDescarga parametrosDescarga, IEnumerable<EmpresaModel> empresas=null)
         {
+            var uuidBase = "";
+            string pathXML = "";
+            string pathPDF = "";
+            string pathPDFAcuse = "";
             try 
             { 
                 var uuid = "";
-                var uuidBase = "";
                 
                 var uriXML = "";
                 var uriPDF = "";
@@ -126,9 +129,6 @@ namespace PelviTec.Core.Manejadores.Descargar
                 }
 
 
-                string pathXML = "";
-                string pathPDF = "";
-                string pathPDFAcuse = "";
                 //Si la exportacion esta habilitada cambiamos el path
                 if (_configuracion.Exportacion.IsExportacion)
                 {
@@ -207,10 +207,19 @@ namespace PelviTec.Core.Manejadores.Descargar
                         }
                     }
                 }
-
-
-                // Each path is recorded only when its download ran and returned a path; a file
-                // that was not requested leaves its stored path untouched.
+            }
+            catch (Exception ex)
+            {
+                // Every failure, including the validation errors above and any download error, is
+                // logged and passed on to the caller.
+                Log.Error(ex, ex.Message);
+                throw;
+            }
+            finally
+            {
+                // Each path is recorded only when its download ran and returned a path, also when
+                // a later download failed; a file that was not requested leaves its stored path
+                // untouched.
                 if (!string.IsNullOrWhiteSpace(pathXML))
                 {
                     await _comprobanteService.updateXMLStorageAsync(uuidBase, pathXML);
@@ -226,14 +235,6 @@ namespace PelviTec.Core.Manejadores.Descargar
                     await _comprobanteService.updatePDFAcuseStorageAsync(uuidBase, pathPDFAcuse);
                 }
             }
-            catch (Exception ex)
-            {
-                // Every failure, including the validation errors above and any download error, is
-                // logged and swallowed here, so callers never see an exception and earlier
-                // successful downloads are not recorded if a later one fails.
-                Log.Error(ex, ex.Message);
-            }
-            
         }
 
         /// <summary>

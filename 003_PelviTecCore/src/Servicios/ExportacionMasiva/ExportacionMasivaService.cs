@@ -30,8 +30,8 @@ namespace PelviTec.Core.Servicios.ExportacionMasiva
         }
 
         /// <summary>
-        /// Never throws to the caller. Every failure, including missing parameters or a missing
-        /// root folder, is only logged, so callers cannot tell whether the export succeeded.
+        /// Every failure, including missing parameters or a missing root folder, is logged and
+        /// passed on to the caller.
         /// </summary>
         public async Task expotarAsync(string path, ParametrosExportacionMasiva parametrosExportacionMasiva)
         {
@@ -81,7 +81,7 @@ namespace PelviTec.Core.Servicios.ExportacionMasiva
 
                 // This reads Exportacion from the parameters' configuration, while the name list
                 // below comes from the service's own configuration.
-                if (parametrosExportacionMasiva.Configuracion.Exportacion.IsRenombrarArchivo)
+                if (parametrosExportacionMasiva.Configuracion.Exportacion?.IsRenombrarArchivo == true)
                 {
                     string[] nombres = _configuracion.Exportacion?.NombresUsados?.Split(',');
                     parametrosExportacionMasiva.Nombres = nombres;
@@ -128,10 +128,12 @@ namespace PelviTec.Core.Servicios.ExportacionMasiva
             catch (UnauthorizedAccessException ex)
             {
                 Log.Error(ex, ex.Message);
+                throw;
             }
             catch (Exception ex)
             {
                 Log.Error(ex, ex.Message);
+                throw;
             }
 
         }

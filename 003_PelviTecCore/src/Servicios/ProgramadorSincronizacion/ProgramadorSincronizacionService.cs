@@ -49,7 +49,7 @@ namespace PelviTec.Core.Servicios.ProgramadorSincronizacion
             }
 
             // The task name is always "AlsaZa", whatever NOMBRE_TAREA held before.
-            programarDiario(fechaInicial, pathEXE, configuracion, "AlsaZa");
+            programarDiario(fechaInicial, pathEXE, configuracion, "AlsaZa", enabled);
         }
 
         /// <summary>
@@ -57,7 +57,8 @@ namespace PelviTec.Core.Servicios.ProgramadorSincronizacion
         /// </summary>
         /// <param name="fecha">fecha en que se debe iniciar a ejecutar esta tarea</param>
         /// <param name="pathDirectorio">path del Archivo que deberá ser ejecutado</param>
-        public static void programarDiario(DateTime fecha, string pathDirectorio, Configuracion configuracion = null, string nombreTarea = "AlsaZa")
+        /// <param name="enabled">false registra la tarea deshabilitada</param>
+        public static void programarDiario(DateTime fecha, string pathDirectorio, Configuracion configuracion = null, string nombreTarea = "AlsaZa", bool enabled = true)
         {
             // NOMBRE_TAREA is static, so the last scheduled name is what deleteTarea and getTarea
             // look up later.
@@ -108,6 +109,7 @@ namespace PelviTec.Core.Servicios.ProgramadorSincronizacion
                 // A new start is ignored while a previous run is still active, so sync runs never
                 // overlap.
                 td.Settings.MultipleInstances = TaskInstancesPolicy.IgnoreNew;
+                td.Settings.Enabled = enabled;
                 td.Settings.DisallowStartIfOnBatteries = false;
                 td.Settings.StopIfGoingOnBatteries = false;
                 // This three-day task limit is separate from the eight-hour limit on the trigger.
@@ -121,12 +123,14 @@ namespace PelviTec.Core.Servicios.ProgramadorSincronizacion
         {
             // Names are compared case-insensitively, but DeleteTask receives NOMBRE_TAREA exactly
             // as stored.
-            var ts = new TaskService();
-            var t = ts.RootFolder.GetTasks()
-                .Where(tarea => tarea.Name.ToLower() == NOMBRE_TAREA.ToLower()).FirstOrDefault();
-            if (t != null)
+            using (var ts = new TaskService())
             {
-                ts.RootFolder.DeleteTask(NOMBRE_TAREA, true);
+                var t = ts.RootFolder.GetTasks()
+                    .Where(tarea => tarea.Name.ToLower() == NOMBRE_TAREA.ToLower()).FirstOrDefault();
+                if (t != null)
+                {
+                    ts.RootFolder.DeleteTask(NOMBRE_TAREA, true);
+                }
             }
         }
 
@@ -163,7 +167,7 @@ namespace PelviTec.Core.Servicios.ProgramadorSincronizacion
             }
             catch(Exception ex)
             {
-                Log.Error("No hay fecha de sincronización", ex);
+                Log.Error(ex, "No hay fecha de sincronización");
             }
 
             return "No hay fecha de sincronización";

@@ -30,18 +30,16 @@ namespace PelviTec.Infraestructure.Comunicacion.AlsaZaV3
 
         public async Task<Response> enviarAsync(Request request)
         {
-            // The request is only built for GET, the method RequestAlsaZaFactory.newPDF uses.
-            if (request.HttpMethod == HttpMethod.GET)
-            {
-                httpWebRequest = (HttpWebRequest)WebRequest.Create(request.Uri.AbsoluteUri.ToString());
-                httpWebRequest.Method = request.HttpMethod.ToString();
-                httpWebRequest.UserAgent = "AlsaZa Desktop V3";
-                httpWebRequest.ContentType = "application/pdf";
+            // Every call builds its own request with the given method (GET from
+            // RequestAlsaZaFactory.newPDF), so no earlier request is sent again.
+            httpWebRequest = (HttpWebRequest)WebRequest.Create(request.Uri.AbsoluteUri.ToString());
+            httpWebRequest.Method = request.HttpMethod.ToString();
+            httpWebRequest.UserAgent = "AlsaZa Desktop V3";
+            httpWebRequest.ContentType = "application/pdf";
 
-                if (!String.IsNullOrWhiteSpace(request.Token))
-                {
-                    httpWebRequest.Headers["api-key"] = request.Token;
-                }
+            if (!String.IsNullOrWhiteSpace(request.Token))
+            {
+                httpWebRequest.Headers["api-key"] = request.Token;
             }
 
             // Redirects are not followed, so a 3xx is returned as the response instead of being
@@ -97,6 +95,8 @@ namespace PelviTec.Infraestructure.Comunicacion.AlsaZaV3
             catch (WebException ex)
             {
                 HttpWebResponse httpResponse = (HttpWebResponse)ex?.Response;
+                // Kept so that close() in the finally also releases an error response.
+                httpWebResponse = httpResponse;
                 // The status text is null when the exception carries no HTTP response, for example
                 // a DNS or connection failure.
                 var mensajeCode = (ex as WebException)?.Response != null ? ((HttpWebResponse)(ex as WebException)?.Response)?.StatusCode.ToString() : null;
@@ -113,12 +113,12 @@ namespace PelviTec.Infraestructure.Comunicacion.AlsaZaV3
                     else
                     {
                         // An empty 401 body is treated like any other failure and rethrown as a
-                        // new WebException with only the message, dropping status and response.
-                        throw new System.Net.WebException(ex.Message);
+                        // new WebException that keeps the status, the response and the cause.
+                        throw new System.Net.WebException(ex.Message, ex, ex.Status, ex.Response);
                     }
                 }
                 else {
-                   throw new System.Net.WebException(ex.Message);
+                   throw new System.Net.WebException(ex.Message, ex, ex.Status, ex.Response);
                 }
             }
             finally

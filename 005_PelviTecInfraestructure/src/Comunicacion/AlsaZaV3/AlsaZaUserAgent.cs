@@ -154,7 +154,9 @@ namespace PelviTec.Infraestructure.Comunicacion.AlsaZaV3
                 }
                 else if (!string.IsNullOrWhiteSpace(request.Token))
                 {
-                    httpWebRequest.Headers["api-key"] = request?.ApiKey;
+                    // As in the async path: the Token, and a body length of zero.
+                    httpWebRequest.Headers["api-key"] = request.Token;
+                    httpWebRequest.ContentLength = 0;
                 }
 
                 switch (request.MediaType)
@@ -184,8 +186,8 @@ namespace PelviTec.Infraestructure.Comunicacion.AlsaZaV3
         }
 
         /// <summary>
-        /// Builds "k1=v1&amp;k2=v2&amp;" with a trailing '&amp;' and no URL encoding, so a key or
-        /// value containing '&amp;' or '=' will split wrongly. Example: {a=1,b=2} gives
+        /// Builds "k1=v1&amp;k2=v2&amp;" with a trailing '&amp;', each key and value URL-encoded, so
+        /// a '&amp;' or '=' inside them stays in its value. Example: {a=1,b=2} gives
         /// "a=1&amp;b=2&amp;", which is 8 bytes.
         /// </summary>
         private async Task handleFormEncodedAsync(HttpWebRequest httpWebRequest, Dictionary<string, string> entity)
@@ -200,7 +202,7 @@ namespace PelviTec.Infraestructure.Comunicacion.AlsaZaV3
 
             foreach (KeyValuePair<string, string> kvp in entity)
             {
-                builder.Append(kvp.Key + "=" + kvp.Value + "&");
+                builder.Append(WebUtility.UrlEncode(kvp.Key) + "=" + WebUtility.UrlEncode(kvp.Value) + "&");
             }
 
             byte[] byteArray = Encoding.UTF8.GetBytes(builder.ToString());
@@ -224,7 +226,7 @@ namespace PelviTec.Infraestructure.Comunicacion.AlsaZaV3
 
             foreach (KeyValuePair<string, string> kvp in entity)
             {
-                builder.Append(kvp.Key + "=" + kvp.Value + "&");
+                builder.Append(WebUtility.UrlEncode(kvp.Key) + "=" + WebUtility.UrlEncode(kvp.Value) + "&");
             }
 
             var byteArray = Encoding.UTF8.GetBytes(builder.ToString());
@@ -278,6 +280,8 @@ namespace PelviTec.Infraestructure.Comunicacion.AlsaZaV3
                 }
                 catch (WebException webEx)
                 {
+                    // Kept so that close() in the finally also releases an error response.
+                    httpWebResponse = (HttpWebResponse)webEx.Response;
                     // When there was no HTTP response, for example on a DNS or connection failure,
                     // code is null and the failure is thrown again.
                     HttpStatusCode? code = ((HttpWebResponse) webEx?.Response)?.StatusCode;
@@ -305,8 +309,8 @@ namespace PelviTec.Infraestructure.Comunicacion.AlsaZaV3
             finally
             {
                
-                // The response is always closed, including on rethrow. A 401 response stored
-                // inside the WebException is not closed here.
+                // The response is always closed, including on rethrow and for an error response
+                // stored inside the WebException.
                 this.close();
             }
 
@@ -333,6 +337,7 @@ namespace PelviTec.Infraestructure.Comunicacion.AlsaZaV3
                 }
                 catch (WebException webEx)
                 {
+                    httpWebResponse = (HttpWebResponse)webEx.Response;
                     HttpStatusCode? code = ((HttpWebResponse)webEx?.Response)?.StatusCode;
                     string mensajeCode = ((HttpWebResponse)webEx?.Response)?.StatusCode.ToString();
                     if (code == HttpStatusCode.Unauthorized)
@@ -356,7 +361,7 @@ namespace PelviTec.Infraestructure.Comunicacion.AlsaZaV3
                 }
                 catch (Exception)
                 {
-
+                    throw;
                 }
             }finally
             {

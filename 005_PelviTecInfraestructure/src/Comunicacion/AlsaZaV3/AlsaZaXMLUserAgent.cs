@@ -11,7 +11,7 @@ using PelviTec.Infraestructure.Comunicacion.AlsaZaV3.Model;
 namespace PelviTec.Infraestructure.Comunicacion.AlsaZaV3
 {
     /// <summary>
-    /// This agent downloads a document into Request.PathSalida. It only builds a request for GET.
+    /// This agent downloads a document into Request.PathSalida. It builds a new request on each call.
     /// </summary>
     public class AlsaZaXMLUserAgent: IAlsaZaXMLUserAgent
     {
@@ -28,18 +28,15 @@ namespace PelviTec.Infraestructure.Comunicacion.AlsaZaV3
 
         public async Task<Response> enviarAsync(Request request)
         {
-            // A request that is not a GET skips setup, so it reuses the previous request on this
-            // instance, or throws if there is none.
-            if (request.HttpMethod == HttpMethod.GET)
+            // Every call builds its own request with the given method, so no earlier request is
+            // sent again.
+            this.httpWebRequest = (HttpWebRequest)WebRequest.Create(request.Uri.AbsoluteUri.ToString());
+            httpWebRequest.Method = request.HttpMethod.ToString();
+            httpWebRequest.UserAgent = "AlsaZa Desktop V3";
+            httpWebRequest.ContentType = "application/xml";
+            if (!String.IsNullOrWhiteSpace(request.Token))
             {
-                this.httpWebRequest = (HttpWebRequest)WebRequest.Create(request.Uri.AbsoluteUri.ToString());
-                httpWebRequest.Method = request.HttpMethod.ToString();
-                httpWebRequest.UserAgent = "AlsaZa Desktop V3";
-                httpWebRequest.ContentType = "application/xml";
-                if (!String.IsNullOrWhiteSpace(request.Token))
-                {
-                    httpWebRequest.Headers["api-key"] = request.Token;
-                }
+                httpWebRequest.Headers["api-key"] = request.Token;
             }
 
             httpWebRequest.AllowAutoRedirect = false;
@@ -94,6 +91,8 @@ namespace PelviTec.Infraestructure.Comunicacion.AlsaZaV3
                 }
                 catch (WebException webEx)
                 {
+                    // Kept so that close() in the finally also releases an error response.
+                    httpWebResponse = (HttpWebResponse)webEx.Response;
                     HttpStatusCode? code = ((HttpWebResponse)webEx?.Response)?.StatusCode;
                     string mensajeCode = ((HttpWebResponse)webEx?.Response)?.StatusCode.ToString();
                     // This handles 401 the same way as the HTTP agent: a blank body, or any other

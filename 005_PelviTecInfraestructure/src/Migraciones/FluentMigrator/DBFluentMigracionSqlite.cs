@@ -13,15 +13,14 @@ namespace PelviTec.Infraestructure.Migraciones.FluentMigrator
     public class DBFluentMigracionSqlite : IDBMigracion
     {
         /// <summary>
-        /// Static, so the result is shared by every instance and once true stays true for the
-        /// process.
+        /// Set by this instance's run; once true it stays true.
         /// </summary>
-        private static bool _result = false;
+        private bool _result = false;
         private readonly string _connectionString;
         /// <summary>
-        /// Static runner; the last instance to migrate replaces it for all instances.
+        /// The runner of this instance's last run.
         /// </summary>
-        private static IMigrationRunner _runner;
+        private IMigrationRunner _runner;
         public DBFluentMigracionSqlite(string connectionString)
         {
             _connectionString = connectionString;
@@ -29,7 +28,7 @@ namespace PelviTec.Infraestructure.Migraciones.FluentMigrator
 
         public void up()
         {
-            var serviceProvider = CreateServices();
+            using (var serviceProvider = CreateServices())
             using (var scope = serviceProvider.CreateScope())
             {
                 UpdateDatabase(scope.ServiceProvider);
@@ -40,7 +39,7 @@ namespace PelviTec.Infraestructure.Migraciones.FluentMigrator
         /// The provider is built without scope validation, and the runner scans this assembly, so
         /// every migration class in it is applied to SQLite.
         /// </summary>
-        private IServiceProvider CreateServices()
+        private ServiceProvider CreateServices()
         {
             return new ServiceCollection()
             .AddFluentMigratorCore()
@@ -52,7 +51,7 @@ namespace PelviTec.Infraestructure.Migraciones.FluentMigrator
             .BuildServiceProvider(false);
         }
 
-        private static void UpdateDatabase(IServiceProvider serviceProvider)
+        private void UpdateDatabase(IServiceProvider serviceProvider)
         {
             try
             {
@@ -68,7 +67,7 @@ namespace PelviTec.Infraestructure.Migraciones.FluentMigrator
             catch (Exception ex)
             {
                 // The exception is rethrown after logging, so _result keeps its prior value.
-                Log.Error(ex.Message, ex);
+                Log.Error(ex, "{Mensaje}", ex.Message);
                 throw;
             }
         }

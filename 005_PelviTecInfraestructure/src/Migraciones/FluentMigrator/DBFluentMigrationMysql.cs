@@ -9,8 +9,8 @@ using System.Linq;
 namespace PelviTec.Infraestructure.Migraciones.FluentMigrator
 {
     /// <summary>
-    /// Runs every FluentMigrator migration found in this assembly against MySQL. The runner and
-    /// result flag are static, so all instances share whichever database migrated last.
+    /// Runs every FluentMigrator migration found in this assembly against MySQL. Each instance
+    /// keeps its own runner and result flag.
     /// </summary>
     public class DBFluentMigrationMysql : IDBMigracion
     {
@@ -18,14 +18,14 @@ namespace PelviTec.Infraestructure.Migraciones.FluentMigrator
         /// Set only after a migration run that found at least one migration; it is never reset to
         /// false.
         /// </summary>
-        private static bool _result = false;
+        private bool _result = false;
 
         private readonly string _connectionString;
         /// <summary>
         /// Assigned by UpdateDatabase; isSuccessful and countTable dereference it, so calling them
         /// before up() throws NullReferenceException.
         /// </summary>
-        private static IMigrationRunner _runner;
+        private IMigrationRunner _runner;
         public DBFluentMigrationMysql(string connectionString)
         {
             _connectionString = connectionString;
@@ -37,7 +37,7 @@ namespace PelviTec.Infraestructure.Migraciones.FluentMigrator
         /// </summary>
         public void up()
         {
-            var serviceProvider = CreateServices();
+            using (var serviceProvider = CreateServices())
 
             // Put the database update into a scope to ensure
             // that all resources will be disposed.
@@ -48,7 +48,7 @@ namespace PelviTec.Infraestructure.Migraciones.FluentMigrator
         /// <summary>
         /// Configure the dependency injection services
         /// </summary>
-        private IServiceProvider CreateServices()
+        private ServiceProvider CreateServices()
         {
             // Passing false to BuildServiceProvider skips scope validation, so scoped services may
             // be resolved from the root provider.
@@ -74,7 +74,7 @@ namespace PelviTec.Infraestructure.Migraciones.FluentMigrator
         /// <summary>
         /// Update the database
         /// </summary>
-        private static void UpdateDatabase(IServiceProvider serviceProvider)
+        private void UpdateDatabase(IServiceProvider serviceProvider)
         {
             try
             {
@@ -94,9 +94,8 @@ namespace PelviTec.Infraestructure.Migraciones.FluentMigrator
             }
             catch (Exception ex)
             {
-                // The exception is passed as a template argument, not as the exception parameter,
-                // so the stack trace is not attached to the event.
-                Log.Error(ex.Message, ex);
+                // The exception goes with its stack; its text is a property, not the template.
+                Log.Error(ex, "{Mensaje}", ex.Message);
                 throw;
             }
             

@@ -9,22 +9,20 @@ using System.Linq;
 namespace PelviTec.Infraestructure.Migraciones.FluentMigrator
 {
     /// <summary>
-    /// SQL Server counterpart of the MySQL class. The static runner and flag are separate from the
-    /// MySQL class's but are shared by every SQL Server instance.
+    /// SQL Server counterpart of the MySQL class. Each instance keeps its own runner and flag.
     /// </summary>
     public class DBFluentMigrationSqlServer : IDBMigracion
     {
         /// <summary>
-        /// Becomes true after a run that finds any migration and stays true for the life of the
-        /// process.
+        /// Becomes true after a run of this instance that finds any migration.
         /// </summary>
-        private static bool _result = false;
+        private bool _result = false;
 
         private readonly string _connectionString;
         /// <summary>
         /// Null until up() has completed the lookup; isSuccessful and countTable need it to be set.
         /// </summary>
-        private static IMigrationRunner _runner;
+        private IMigrationRunner _runner;
         public DBFluentMigrationSqlServer(string connectionString)
         {
             _connectionString = connectionString;
@@ -33,8 +31,8 @@ namespace PelviTec.Infraestructure.Migraciones.FluentMigrator
         public void up()
         {
             // A new provider is built on every call, so repeated calls create fresh runners, and
-            // the static reference keeps the last one.
-            var serviceProvider = CreateServices();
+            // the instance keeps the last one.
+            using (var serviceProvider = CreateServices())
 
             // Put the database update into a scope to ensure
             // that all resources will be disposed.
@@ -45,7 +43,7 @@ namespace PelviTec.Infraestructure.Migraciones.FluentMigrator
         /// <summary>
         /// Configure the dependency injection services
         /// </summary>
-        private IServiceProvider CreateServices()
+        private ServiceProvider CreateServices()
         {
             // Scope validation is off (false), matching the MySQL setup.
             return new ServiceCollection()
@@ -70,7 +68,7 @@ namespace PelviTec.Infraestructure.Migraciones.FluentMigrator
         /// <summary>
         /// Update the database
         /// </summary>
-        private static void UpdateDatabase(IServiceProvider serviceProvider)
+        private void UpdateDatabase(IServiceProvider serviceProvider)
         {
             try
             {
@@ -90,9 +88,9 @@ namespace PelviTec.Infraestructure.Migraciones.FluentMigrator
             }
             catch (Exception ex)
             {
-                // The exception is logged as a message argument; the rethrow keeps the original
-                // stack for callers.
-                Log.Error(ex.Message, ex);
+                // The exception is logged with its stack; the rethrow keeps the original stack
+                // for callers.
+                Log.Error(ex, "{Mensaje}", ex.Message);
                 throw;
             }
             

@@ -47,7 +47,7 @@ namespace PelviTec.Core.Servicios.Persistencia.Comprobantes
 
             if (obj == null)
             {
-                throw new ArgumentNullException("Los datos son requeridos");
+                throw new ArgumentNullException(nameof(obj), "Los datos son requeridos");
             }
 
             var metadata = ComprobanteProfile.MapeoModeloAEntidad(obj);
@@ -116,15 +116,16 @@ namespace PelviTec.Core.Servicios.Persistencia.Comprobantes
                 }
                 else if (parametrosBusqueda.BusquedaAvanzada == true)
                 {
-                    // Arguments go to the repository as (hasta, desde), the reverse of this
-                    // method's order, and the result is paged again below with
-                    // Skip(desde).Take(hasta).
-                    _comprobantes = await _comprobanteRepositorio.findWHereFullAsync(parametrosBusqueda, hasta, desde, orderBy);
+                    // The repository already skips desde rows and takes hasta, newest first
+                    // unless orderBy is "ASC", so the page is not skipped again below.
+                    _comprobantes = await _comprobanteRepositorio.findWHereFullAsync(parametrosBusqueda, desde, hasta, orderBy);
+                    desde = 0;
                 }
             }
 
+            // hasta 0, the default, takes every row, as the repository does.
             if (_comprobantes != null)
-                comprobantes = _comprobantes.OrderByDescending(x => x.FechaCreacion).Skip(desde).Take(hasta).ToArray(); 
+                comprobantes = _comprobantes.OrderByDescending(x => x.FechaCreacion).Skip(desde).Take(hasta == 0 ? int.MaxValue : hasta).ToArray(); 
 
             return ComprobanteProfile.MapingIEnumerableEntidadAModelo(comprobantes);
         }
@@ -155,8 +156,6 @@ namespace PelviTec.Core.Servicios.Persistencia.Comprobantes
                 else if (parametrosBusqueda.BusquedaAvanzada == true)
                 {
                     // Advanced criteria are combined with AND. A null criterion matches every row.
-                    // Version is the only field whose criterion is not uppercased, so a lowercase
-                    // criterion never matches.
                     _comprobantes = _comprobantes.Where(x => ((parametrosBusqueda.UUID == null ? x.UUID.Contains("") : x.UUID.ToUpper().Contains(parametrosBusqueda.UUID.ToUpper())) &&
                                                               (parametrosBusqueda.RFCEmisor == null ? x.RFCEmisor.Contains("") : x.RFCEmisor.ToUpper().Contains(parametrosBusqueda.RFCEmisor.ToUpper())) &&
                                                               (parametrosBusqueda.RazonSocialEmisor == null ? x.RazonSocialEmisor.Contains("") : x.RazonSocialEmisor.ToUpper().Contains(parametrosBusqueda.RazonSocialEmisor.ToUpper())) &&
@@ -165,7 +164,7 @@ namespace PelviTec.Core.Servicios.Persistencia.Comprobantes
                                                               (parametrosBusqueda.Movimiento == null ? x.Movimiento.Contains("") : x.Movimiento.ToUpper().Contains(parametrosBusqueda.Movimiento.ToUpper())) &&
                                                               (parametrosBusqueda.TipoComprobante == null ? x.TipoComprobante.Contains("") : x.TipoComprobante.ToUpper().Contains(parametrosBusqueda.TipoComprobante.ToUpper())) &&
                                                               (parametrosBusqueda.Serie == null ? x.Serie.Contains("") : x.Serie.ToUpper().Contains(parametrosBusqueda.Serie.ToUpper())) &&
-                                                              (parametrosBusqueda.Version == null ? x.Version.Contains("") : x.Version.ToUpper().Contains(parametrosBusqueda.Version)) &&
+                                                              (parametrosBusqueda.Version == null ? x.Version.Contains("") : x.Version.ToUpper().Contains(parametrosBusqueda.Version.ToUpper())) &&
                                                               (parametrosBusqueda.Estatus == null ? x.Estatus.Contains("") : x.Estatus.Contains(parametrosBusqueda.Estatus.ToUpper()))
                                                               ));
                 }
@@ -247,8 +246,8 @@ namespace PelviTec.Core.Servicios.Persistencia.Comprobantes
 
         /// <summary>
         /// Counts rows whose creation date falls between FechaDesde and FechaHasta, comparing dates
-        /// only, with both ends included. Other criteria are ignored. Unlike countAsync, a null
-        /// parameter throws.
+        /// only, with both ends included. Other criteria are ignored. A null parameter counts
+        /// every row.
         /// </summary>
         public async Task<int> countAsyncRapido(ParametrosBusquedaComprobante parametrosBusqueda = null, string orderBy = null)
         {
@@ -257,7 +256,7 @@ namespace PelviTec.Core.Servicios.Persistencia.Comprobantes
 
             // Example: FechaDesde 5 and FechaHasta 7 of the same month include every row created
             // on the 7th, whatever its time of day.
-            var filteredResult = lista.Where(r => r.FechaCreacion.Date >= parametrosBusqueda.FechaDesde.Date && r.FechaCreacion.Date <= parametrosBusqueda.FechaHasta.Date);
+            var filteredResult = lista.Where(r => parametrosBusqueda == null || r.FechaCreacion.Date >= parametrosBusqueda.FechaDesde.Date && r.FechaCreacion.Date <= parametrosBusqueda.FechaHasta.Date);
 
 
             count = filteredResult.Count();

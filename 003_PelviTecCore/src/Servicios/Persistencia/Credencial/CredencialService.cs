@@ -59,12 +59,12 @@ public class CredencialService : ICredencialService
             }
             else
             {
-                // When the email already exists, every stored credential is deleted, not just the
-                // matching one, so at most the new credential remains afterwards.
-                await deleteAllAsync();
+                // When the email already exists, only the credential of that email is deleted
+                // and replaced; the others stay.
+                await deleteAsync(obj);
                 Entidades.Credencial credencial = CredencialProfile.MapeoModeloAEntidad(obj);
                 // The delete result is ignored, so this add runs even if the delete reported
-                // failure, and a failed add leaves the store empty.
+                // failure, and a failed add leaves that email without a credential.
                 isOk = await _credencialRepositorio.addAsync(credencial);
             }
         }
@@ -103,7 +103,7 @@ public class CredencialService : ICredencialService
     {
         IEnumerable<Entidades.Credencial> credenciales = await _credencialRepositorio.getAllAsync();
         // With no credentials stored, FirstOrDefault gives null, and that null is handed to the
-        // mapper; after a replace in addAsync this is the single stored credential.
+        // mapper.
         return CredencialProfile.MapeoEntidadAModelo(credenciales.FirstOrDefault());
     }
 

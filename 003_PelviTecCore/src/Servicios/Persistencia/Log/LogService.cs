@@ -107,6 +107,10 @@ namespace PelviTec.Core.Servicios.Persistencia.Log
         {
             var count = 0;
             var lista = await _logRepositorio.getAllAsync();
+            if (parametrosBusquedaLog != null && parametrosBusquedaLog.TipoEvento == "Todos")
+            {
+                parametrosBusquedaLog.TipoEvento = "";
+            }
             if (parametrosBusquedaLog != null)
             {
                 lista = lista.Where(x => (parametrosBusquedaLog.TipoEvento == null ? x.Level.Contains("") : x.Level.ToUpper().Contains(parametrosBusquedaLog.TipoEvento.ToUpper()))

@@ -27,7 +27,7 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Comprobantes
     /// </summary>
     public class ComprobanteRepositorio : IComprobnateRepositorio, IDisposable
     {
-        private static IDbConnection _dbConnection;
+        private IDbConnection _dbConnection;
         private readonly TipoDB _tipoDB;
         /// <summary>
         /// The connection is kept for its ConnectionString and for Close/Dispose. tipoDB picks both
@@ -97,15 +97,15 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Comprobantes
             }
             catch (TimeoutException ex)
             {
-                Log.Error("TimeoutException | ", ex.Message);
+                Log.Error(ex, "TimeoutException | {Mensaje}", ex.Message);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                Log.Error("SqlException | ", ex.Message);
+                Log.Error(ex, "SqlException | {Mensaje}", ex.Message);
             }
             catch (Exception ex)
             {
-                Log.Error("Exception | ", ex.Message, ex);
+                Log.Error(ex, "Exception | {Mensaje}", ex.Message);
             }
             finally
             {
@@ -140,15 +140,15 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Comprobantes
             }
             catch (TimeoutException ex)
             {
-                Log.Error("TimeoutException | ", ex.Message);
+                Log.Error(ex, "TimeoutException | {Mensaje}", ex.Message);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                Log.Error("SqlException | ", ex.Message);
+                Log.Error(ex, "SqlException | {Mensaje}", ex.Message);
             }
             catch (Exception ex)
             {
-                Log.Error("Exception | ", ex.Message, ex);
+                Log.Error(ex, "Exception | {Mensaje}", ex.Message);
             }
             finally
             {
@@ -186,15 +186,15 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Comprobantes
             }
             catch (TimeoutException ex)
             {
-                Log.Error("TimeoutException | ", ex.Message);
+                Log.Error(ex, "TimeoutException | {Mensaje}", ex.Message);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                Log.Error("SqlException | ", ex.Message);
+                Log.Error(ex, "SqlException | {Mensaje}", ex.Message);
             }
             catch (Exception ex)
             {
-                Log.Error("Exception | ", ex.Message, ex);
+                Log.Error(ex, "Exception | {Mensaje}", ex.Message);
             }
             finally
             {
@@ -227,15 +227,15 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Comprobantes
             }
             catch (TimeoutException ex)
             {
-                Log.Error("TimeoutException | ", ex.Message);
+                Log.Error(ex, "TimeoutException | {Mensaje}", ex.Message);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                Log.Error("SqlException | ", ex.Message);
+                Log.Error(ex, "SqlException | {Mensaje}", ex.Message);
             }
             catch (Exception ex)
             {
-                Log.Error("Exception | ", ex.Message, ex);
+                Log.Error(ex, "Exception | {Mensaje}", ex.Message);
             }
             finally
             {
@@ -260,6 +260,8 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Comprobantes
                         // The filters are applied to the query builder before the connection is
                         // opened; nothing runs against the database until GetAsync.
                         resutl = BusquedaUtil.busquedaSlow(resutl, new ComprobanteMetadata(), parametrosBusquedaSQL);
+                        // Newest first unless orderBy is "ASC"; take 0 takes every row.
+                        resutl = (orderBy == "ASC" ? resutl.OrderBy("FechaCreacion") : resutl.OrderByDesc("FechaCreacion")).Skip(skip).Take(take);
                         await conexion.OpenAsync();
                         using (DbTransaction transaction = conexion.BeginTransaction())
                         {
@@ -271,15 +273,15 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Comprobantes
             }
             catch (TimeoutException ex)
             {
-                Log.Error("TimeoutException | ", ex.Message);
+                Log.Error(ex, "TimeoutException | {Mensaje}", ex.Message);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                Log.Error("SqlException | ", ex.Message);
+                Log.Error(ex, "SqlException | {Mensaje}", ex.Message);
             }
             catch (Exception ex)
             {
-                Log.Error("Exception | ", ex.Message, ex);
+                Log.Error(ex, "Exception | {Mensaje}", ex.Message);
             }
             finally
             {
@@ -320,15 +322,15 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Comprobantes
             }
             catch (TimeoutException ex)
             {
-                Log.Error("TimeoutException | ", ex.Message);
+                Log.Error(ex, "TimeoutException | {Mensaje}", ex.Message);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                Log.Error("SqlException | ", ex.Message);
+                Log.Error(ex, "SqlException | {Mensaje}", ex.Message);
             }
             catch (Exception ex)
             {
-                Log.Error("Exception | ", ex.Message, ex);
+                Log.Error(ex, "Exception | {Mensaje}", ex.Message);
             }
             finally
             {
@@ -365,15 +367,15 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Comprobantes
             }
             catch (TimeoutException ex)
             {
-                Log.Error("TimeoutException | ", ex.Message);
+                Log.Error(ex, "TimeoutException | {Mensaje}", ex.Message);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                Log.Error("SqlException | ", ex.Message);
+                Log.Error(ex, "SqlException | {Mensaje}", ex.Message);
             }
             catch (Exception ex)
             {
-                Log.Error("Exception | ", ex.Message, ex);
+                Log.Error(ex, "Exception | {Mensaje}", ex.Message);
             }
             finally
             {
@@ -415,15 +417,15 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Comprobantes
             }
             catch (TimeoutException ex)
             {
-                Log.Error("TimeoutException | ", ex.Message);
+                Log.Error(ex, "TimeoutException | {Mensaje}", ex.Message);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                Log.Error("SqlException | ", ex.Message);
+                Log.Error(ex, "SqlException | {Mensaje}", ex.Message);
             }
             catch (Exception ex)
             {
-                Log.Error("Exception | ", ex.Message, ex);
+                Log.Error(ex, "Exception | {Mensaje}", ex.Message);
             }
             finally
             {
@@ -451,9 +453,10 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Comprobantes
                         using (DbTransaction transaccion = conexion.BeginTransaction())
                         {
                             // The storage-path properties and IdComprobanteMetadata are not copied
-                            // here. The paths are set through the update*StorageAsync methods.
+                            // here, and an anonymous object leaves their columns as they are. The
+                            // paths are set through the update*StorageAsync methods.
                             // Every row that matches the UUID is updated.
-                            resultado = await query.UpdateAsync(new ComprobanteMetadata
+                            resultado = await query.UpdateAsync(new
                             {
                                 UUID = obj.UUID,
                                 Version = obj.Version,
@@ -481,15 +484,15 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Comprobantes
             }
             catch (TimeoutException ex)
             {
-                Log.Error("TimeoutException | ", ex.Message);
+                Log.Error(ex, "TimeoutException | {Mensaje}", ex.Message);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                Log.Error("SqlException | ", ex.Message);
+                Log.Error(ex, "SqlException | {Mensaje}", ex.Message);
             }
             catch (Exception ex)
             {
-                Log.Error("Exception | ", ex.Message, ex);
+                Log.Error(ex, "Exception | {Mensaje}", ex.Message);
             }
             finally
             {
@@ -527,15 +530,15 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Comprobantes
             }
             catch (TimeoutException ex)
             {
-                Log.Error("TimeoutException | ", ex.Message);
+                Log.Error(ex, "TimeoutException | {Mensaje}", ex.Message);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                Log.Error("SqlException | ", ex.Message);
+                Log.Error(ex, "SqlException | {Mensaje}", ex.Message);
             }
             catch (Exception ex)
             {
-                Log.Error("Exception | ", ex.Message, ex);
+                Log.Error(ex, "Exception | {Mensaje}", ex.Message);
             }
             finally
             {
@@ -572,15 +575,15 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Comprobantes
             }
             catch (TimeoutException ex)
             {
-                Log.Error("TimeoutException | ", ex.Message);
+                Log.Error(ex, "TimeoutException | {Mensaje}", ex.Message);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                Log.Error("SqlException | ", ex.Message);
+                Log.Error(ex, "SqlException | {Mensaje}", ex.Message);
             }
             catch (Exception ex)
             {
-                Log.Error("Exception | ", ex.Message, ex);
+                Log.Error(ex, "Exception | {Mensaje}", ex.Message);
             }
             finally
             {
@@ -615,15 +618,15 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Comprobantes
             }
             catch (TimeoutException ex)
             {
-                Log.Error("TimeoutException | ", ex.Message);
+                Log.Error(ex, "TimeoutException | {Mensaje}", ex.Message);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                Log.Error("SqlException | ", ex.Message);
+                Log.Error(ex, "SqlException | {Mensaje}", ex.Message);
             }
             catch (Exception ex)
             {
-                Log.Error("Exception | ", ex.Message, ex);
+                Log.Error(ex, "Exception | {Mensaje}", ex.Message);
             }
             finally
             {

@@ -176,18 +176,16 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Logs
             }
             catch (TimeoutException e)
             {
-                // Serilog treats the first argument as a message template. Because that template
-                // has no placeholders, e.Message is passed as an unused property and does not
-                // appear in the rendered text.
-                Log.Error("TimeoutException | ", e.Message);
+                // The message and the stack go to the log; the caller gets null.
+                Log.Error(e, "TimeoutException | {Mensaje}", e.Message);
             }
             catch (SqlException e)
             {
-                Log.Error("SqlException | ", e.Message);
+                Log.Error(e, "SqlException | {Mensaje}", e.Message);
             }
             catch (Exception e)
             {
-                Log.Error("Exception | ", e.Message, e);
+                Log.Error(e, "Exception | {Mensaje}", e.Message);
             }
             finally
             {
