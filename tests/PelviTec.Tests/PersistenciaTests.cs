@@ -46,8 +46,8 @@ namespace PelviTec.Tests
             Assert.True(await servicio.addAsync(Comprobante("UUID-2", "BBB020202BBB", new DateTime(2026, 3, 5), "CANCELADO")));
             Assert.True(await servicio.addAsync(Comprobante("UUID-3", "AAA010101AAA", new DateTime(2026, 5, 20))));
 
-            Assert.True(await servicio.getExisUUIDtAsync("UUID-2"));
-            Assert.False(await servicio.getExisUUIDtAsync("UUID-9"));
+            Assert.True(await servicio.getExistUUIDAsync("UUID-2"));
+            Assert.False(await servicio.getExistUUIDAsync("UUID-9"));
             Assert.Equal(new[] { "UUID-2" }, (await servicio.getAllAsync(new ParametrosBusquedaComprobante { BusquedaAutomatica = "bbb0" }, 0, 10)).Select(x => x.UUID));
             Assert.Equal(new[] { "UUID-3", "UUID-1" }, (await servicio.getAllAsync(new ParametrosBusquedaComprobante { BusquedaAvanzada = true, RFCEmisor = "aaa", Estatus = "vigente" }, 0, 10)).Select(x => x.UUID));
             Assert.Equal(new[] { "UUID-3" }, (await servicio.getAllAsync(new ParametrosBusquedaComprobante { BusquedaAvanzada = true, RFCEmisor = "aaa" }, 0, 1)).Select(x => x.UUID));

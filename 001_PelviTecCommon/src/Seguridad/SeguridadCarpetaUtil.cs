@@ -11,10 +11,10 @@ namespace PelviTec.Common.Seguridad
         {
             // The rules below are for all users, so without allUsers nothing is granted.
             if (!allUsers) return;
-            SecurityIdentifier adminsSid = new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null);
+            SecurityIdentifier usersSid = new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null);
             // This first rule covers only the folder itself (no inheritance flags), and Set
             // replaces any allow rules that SID already has there.
-            FileSystemAccessRule rule = new FileSystemAccessRule(adminsSid, FileSystemRights.FullControl, InheritanceFlags.None, PropagationFlags.NoPropagateInherit, AccessControlType.Allow);
+            FileSystemAccessRule rule = new FileSystemAccessRule(usersSid, FileSystemRights.FullControl, InheritanceFlags.None, PropagationFlags.NoPropagateInherit, AccessControlType.Allow);
             DirectoryInfo dInfo = new DirectoryInfo(folderName);
             DirectorySecurity dSecurity = dInfo.GetAccessControl(AccessControlSections.Access);
             dSecurity.ModifyAccessRule(AccessControlModification.Set, rule, out var result);
@@ -25,7 +25,7 @@ namespace PelviTec.Common.Seguridad
             }
 
             // This rule inherits to children
-            var rule2 = new FileSystemAccessRule(adminsSid, FileSystemRights.FullControl, InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, PropagationFlags.InheritOnly, AccessControlType.Allow);
+            var rule2 = new FileSystemAccessRule(usersSid, FileSystemRights.FullControl, InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, PropagationFlags.InheritOnly, AccessControlType.Allow);
             // Add merges with the folder-only rule above instead of replacing it, so the SID gets
             // both direct and inherited full control.
             dSecurity.ModifyAccessRule(AccessControlModification.Add, rule2, out result);

@@ -17,11 +17,10 @@ namespace PelviTec.Common.Utilerias
         /// </summary>
         public static string DateForFile()
         {
-            var date = DateTime.Now.ToString(@"yyyy'-'MM'-'dd HH'.'mm'.'ss");
-            return date;
+            return DateTime.Now.ToString(@"yyyy'-'MM'-'dd HH'.'mm'.'ss");
         }
 
-        public const string DateFormatIincial = "yyyy-MM-dd";
+        public const string DateFormatInicial = "yyyy-MM-dd";
         public const string DateFormatFinal = "yyyy-MM-ddTHH:mm:ss";
 
         public static string convertDateTimeToStringFormat_yyyy_MM_dd_23_59_59(DateTime fecha)
@@ -39,15 +38,15 @@ namespace PelviTec.Common.Utilerias
 
         public static string convertDateTimeToStringCultureInfoFormat_yyyy_MM_dd_00_00_00(DateTime fecha)
         {
-            System.Globalization.CultureInfo cultureInfoShirt = new System.Globalization.CultureInfo("es-MX");
-            string fechactualString = Convert.ToDateTime(fecha, cultureInfoShirt.DateTimeFormat).ToString("yyyy-MM-ddT00:00:00");
+            System.Globalization.CultureInfo cultureInfoMx = new System.Globalization.CultureInfo("es-MX");
+            string fechactualString = Convert.ToDateTime(fecha, cultureInfoMx.DateTimeFormat).ToString("yyyy-MM-ddT00:00:00");
             return fechactualString;
         }
 
         public static string convertDateTimeToStringCultureInfoFormat_yyyy_MM_dd_23_59_59(DateTime fecha)
         {
-            System.Globalization.CultureInfo cultureInfoShirt = new System.Globalization.CultureInfo("es-MX");
-            string fechactualString = Convert.ToDateTime(fecha, cultureInfoShirt.DateTimeFormat).ToString("yyyy-MM-ddT23:59:59");
+            System.Globalization.CultureInfo cultureInfoMx = new System.Globalization.CultureInfo("es-MX");
+            string fechactualString = Convert.ToDateTime(fecha, cultureInfoMx.DateTimeFormat).ToString("yyyy-MM-ddT23:59:59");
             return fechactualString;
         }
 
@@ -55,13 +54,13 @@ namespace PelviTec.Common.Utilerias
         /// Returns midnight of the day one, two or three days before today. Any other range value
         /// leaves today's date and still resets it to midnight.
         /// </summary>
-        public static DateTime getGechaInicialTipoRangoFechaBusquedaCFDIAtras(TipoRangoFechaBusquedaCFDI tipoRangoFechaBusquedaCFDI)
+        public static DateTime getFechaInicialTipoRangoFechaBusquedaCFDIAtras(TipoRangoFechaBusquedaCFDI tipoRangoFechaBusquedaCFDI)
         {
             DateTime fecha = DateTime.Now;
             DateTime fechaInicial = fecha.AddDays(obtenerDia(tipoRangoFechaBusquedaCFDI));
 
-            System.Globalization.CultureInfo cultureInfoShirt = new System.Globalization.CultureInfo("es-MX");
-            string fechaInicialString = Convert.ToDateTime(fechaInicial, cultureInfoShirt.DateTimeFormat).ToString("yyyy-MM-ddT00:00:00");
+            System.Globalization.CultureInfo cultureInfoMx = new System.Globalization.CultureInfo("es-MX");
+            string fechaInicialString = Convert.ToDateTime(fechaInicial, cultureInfoMx.DateTimeFormat).ToString("yyyy-MM-ddT00:00:00");
             // Converts back to a DateTime through the text form, which drops the time of day.
             return Convert.ToDateTime(fechaInicialString);
         }
@@ -71,21 +70,21 @@ namespace PelviTec.Common.Utilerias
         /// </summary>
         private static double obtenerDia(TipoRangoFechaBusquedaCFDI tipoRangoFechaBusquedaCFDI)
         {
-            double milisegundosValue = 0;
+            double dias = 0;
             switch (tipoRangoFechaBusquedaCFDI)
             {
                 case TipoRangoFechaBusquedaCFDI.UN_DIA_ATRAS:
-                    milisegundosValue = -1;
+                    dias = -1;
 
                     break;
                 case TipoRangoFechaBusquedaCFDI.DOS_DIAS_ATRAS:
-                    milisegundosValue = -2;
+                    dias = -2;
                     break;
                 case TipoRangoFechaBusquedaCFDI.TRES_DIA_ATRAS:
-                    milisegundosValue = -3;
+                    dias = -3;
                     break;
             }
-            return milisegundosValue;
+            return dias;
         }
     }
 }

@@ -15,13 +15,12 @@ namespace PelviTec.Common.Utilerias
         public static String generar(String path)
         {
             String CURRENT_PATH = Path.Combine(path, generatePathRelativa());
-            newFile(CURRENT_PATH);
+            newDirectory(CURRENT_PATH);
             return CURRENT_PATH;
         }
         private static String generatePathRelativa()
         {
-            String lastPathComponent = randomFolderStructure(generateRandomInteger(1, 3));
-            return lastPathComponent;
+            return randomFolderStructure(generateRandomInteger(1, 3));
         }
         protected static string randomFolderStructure(int depth)
         {
@@ -49,12 +48,12 @@ namespace PelviTec.Common.Utilerias
         /// <summary>
         /// Returns true when the folder was already there and false when it was just created.
         /// </summary>
-        private static bool newFile(String uri)
+        private static bool newDirectory(String path)
         {
             bool exist = true;
-            if (!Directory.Exists(uri))
+            if (!Directory.Exists(path))
             {
-                Directory.CreateDirectory(uri);
+                Directory.CreateDirectory(path);
                 exist = false;
             }
             return exist;

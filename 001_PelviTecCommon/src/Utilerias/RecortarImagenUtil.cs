@@ -14,7 +14,7 @@ namespace PelviTec.Common.Utilerias
         public static Image redimencionarImagen(Image imagen, int new_height, int new_width)
         {
             Bitmap new_image = new Bitmap(new_width, new_height);
-            using (Graphics g = Graphics.FromImage((Image)new_image))
+            using (Graphics g = Graphics.FromImage(new_image))
             {
                 g.InterpolationMode = InterpolationMode.High;
                 g.DrawImage(imagen, 0, 0, new_width, new_height);

@@ -49,7 +49,7 @@ namespace PelviTec.Core.Fabricas.Consultas
         {
             ParametrosConsultaComprobantes parametrosBusquedaComprobante = new ParametrosConsultaComprobantes
             {
-                FechaInicial = DateUtil.getGechaInicialTipoRangoFechaBusquedaCFDIAtras(ParseTipoRangoFechaBusquedaCFDI.parseIntToEnum(3)),
+                FechaInicial = DateUtil.getFechaInicialTipoRangoFechaBusquedaCFDIAtras(ParseTipoRangoFechaBusquedaCFDI.parseIntToEnum(3)),
                 FechaFinal = DateTime.Now,
             };
             Log.Information($"Fecha inicio: {parametrosBusquedaComprobante.FechaInicial}");
@@ -60,7 +60,7 @@ namespace PelviTec.Core.Fabricas.Consultas
         {
             ParametrosConsultaComprobantes parametrosBusquedaComprobante = new ParametrosConsultaComprobantes
             {
-                FechaInicial = DateUtil.getGechaInicialTipoRangoFechaBusquedaCFDIAtras(ParseTipoRangoFechaBusquedaCFDI.parseIntToEnum(3)),
+                FechaInicial = DateUtil.getFechaInicialTipoRangoFechaBusquedaCFDIAtras(ParseTipoRangoFechaBusquedaCFDI.parseIntToEnum(3)),
                 FechaFinal = DateTime.Now,
             };
             return parametrosBusquedaComprobante;

@@ -108,7 +108,7 @@ namespace PelviTec.Core.Servicios.Consultas
         /// </summary>
         private async Task guardarAsync(ComprobanteMetadataModel comprobante, string token, IEnumerable<EmpresaModel> empresas)
         {
-            if (await _comprobanteService.getExisUUIDtAsync(comprobante.UUID))
+            if (await _comprobanteService.getExistUUIDAsync(comprobante.UUID))
             {
                 comprobante.FechaCreacion = (await _comprobanteService.getAsync(comprobante.UUID)).FechaCreacion;
                 await _comprobanteService.updateAsync(comprobante);

@@ -21,7 +21,7 @@ namespace PelviTec.Core.Servicios.Persistencia.Comprobantes
     /// </summary>
     public class ComprobanteService : IComprobanteService
     {
-        private IComprobnateRepositorio _comprobanteRepositorio;
+        private IComprobanteRepositorio _comprobanteRepositorio;
         /// <summary>
         /// Shared field written by both getAllAsync overloads, so two overlapping calls on one
         /// instance can overwrite each other's working set before it is paged.
@@ -35,7 +35,7 @@ namespace PelviTec.Core.Servicios.Persistencia.Comprobantes
         /// and database type. The query repository is always built from the configuration, even
         /// when a repository is injected.
         /// </summary>
-        public ComprobanteService(Configuracion configuracion, IComprobnateRepositorio logRepositorio = null)
+        public ComprobanteService(Configuracion configuracion, IComprobanteRepositorio logRepositorio = null)
         {
             _comprobanteRepositorio = logRepositorio ?? new ComprobanteRepositorio(Common.BaseDatos.GenerarCadenaConexion.generar(configuracion), Common.Enumeradores.TipoDBParse.TipoDBParseStringToObject(configuracion.BD.TipoDB));
             _consultaRepositorio  = new ConsultaRepositorio(Common.BaseDatos.GenerarCadenaConexion.generar(configuracion), Common.Enumeradores.TipoDBParse.TipoDBParseStringToObject(configuracion.BD.TipoDB));
@@ -80,9 +80,9 @@ namespace PelviTec.Core.Servicios.Persistencia.Comprobantes
             return ComprobanteProfile.MapingIEnumerableEntidadAModelo(comprobantes);
         }
 
-        public Task<bool> getExisUUIDtAsync (string uuid)
+        public Task<bool> getExistUUIDAsync (string uuid)
         {
-            return _comprobanteRepositorio.getExisUUIDtAsync(uuid);
+            return _comprobanteRepositorio.getExistUUIDAsync(uuid);
         }
 
         public async Task<IEnumerable<ComprobanteMetadataModel>> getAllAsync(ParametrosBusquedaComprobante parametrosBusqueda, int desde=0, int hasta=0, string orderBy = null)

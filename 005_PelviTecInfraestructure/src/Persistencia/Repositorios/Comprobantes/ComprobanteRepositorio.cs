@@ -25,7 +25,7 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Comprobantes
     /// configured database type and runs it in its own transaction. It logs and swallows errors and
     /// reports the outcome as a bool, or as null for reads.
     /// </summary>
-    public class ComprobanteRepositorio : IComprobnateRepositorio, IDisposable
+    public class ComprobanteRepositorio : IComprobanteRepositorio, IDisposable
     {
         private IDbConnection _dbConnection;
         private readonly TipoDB _tipoDB;
@@ -387,7 +387,7 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Comprobantes
         /// <summary>
         /// Checks whether a row with the given UUID exists without loading the whole row.
         /// </summary>
-        public async Task<bool> getExisUUIDtAsync(string id)
+        public async Task<bool> getExistUUIDAsync(string id)
         {
             var isExiste = false;
             try

@@ -17,7 +17,7 @@ namespace PelviTec.Common.Contractos.Servicios.Persistencia.Base
         /// </summary>
         /// <param name="uuid"></param>
         /// <returns></returns>
-        Task<Boolean> getExisUUIDtAsync(string uuid);
+        Task<Boolean> getExistUUIDAsync(string uuid);
 
 
         /// <summary>

@@ -13,7 +13,7 @@ namespace PelviTec.Common.Contractos.Infraestructura.Persistencia.Repositorios.C
     /// <summary>
     /// Contrato de operaciones de comprobante metadata
     /// </summary>
-    public interface IComprobnateRepositorio: IRepositorioBaseAsync<ComprobanteMetadata>
+    public interface IComprobanteRepositorio: IRepositorioBaseAsync<ComprobanteMetadata>
     {
 
         /// <summary>
@@ -21,7 +21,7 @@ namespace PelviTec.Common.Contractos.Infraestructura.Persistencia.Repositorios.C
         /// </summary>
         /// <param name="id"></param>
         /// <returns></returns>
-        Task<Boolean> getExisUUIDtAsync(string id);
+        Task<Boolean> getExistUUIDAsync(string id);
 
 
         /// <summary>
