@@ -118,7 +118,7 @@ namespace PelviTec.Tests
             await credenciales.addAsync(new CredencialModel { Email = "uno@example.com", Password = "a", FechaExpiracion = DateTime.Today });
             await credenciales.addAsync(new CredencialModel { Email = "dos@example.com", Password = "c", FechaExpiracion = DateTime.Today });
             await credenciales.addAsync(new CredencialModel { Email = "uno@example.com", Password = "b", FechaExpiracion = DateTime.Today });
-            Assert.True(await credenciales.updateApiKeyAsync("uno@example.com", "token-1"));
+            Assert.True(await credenciales.updateTokenAsync("uno@example.com", "token-1"));
             Assert.Equal("c", (await credenciales.getAsync("dos@example.com"))?.Password);
             await credenciales.deleteAsync(new CredencialModel { Email = "dos@example.com" });
             var credencial = Assert.Single(await credenciales.getAllAsync());

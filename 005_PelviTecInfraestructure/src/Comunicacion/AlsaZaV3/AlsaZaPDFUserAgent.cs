@@ -32,7 +32,7 @@ namespace PelviTec.Infraestructure.Comunicacion.AlsaZaV3
         {
             // Every call builds its own request with the given method (GET from
             // RequestAlsaZaFactory.newPDF), so no earlier request is sent again.
-            httpWebRequest = (HttpWebRequest)WebRequest.Create(request.Uri.AbsoluteUri.ToString());
+            httpWebRequest = (HttpWebRequest)WebRequest.Create(request.Uri.AbsoluteUri);
             httpWebRequest.Method = request.HttpMethod.ToString();
             httpWebRequest.UserAgent = "AlsaZa Desktop V3";
             httpWebRequest.ContentType = "application/pdf";
@@ -66,8 +66,7 @@ namespace PelviTec.Infraestructure.Comunicacion.AlsaZaV3
 
         private IWebProxy getProxy(string host, int port)
         {
-            IWebProxy proxy = new WebProxy(host, port);
-            return proxy;
+            return new WebProxy(host, port);
         }
 
         private async Task<RawResponse> openRawAsync(HttpWebRequest request, string pathSalida)

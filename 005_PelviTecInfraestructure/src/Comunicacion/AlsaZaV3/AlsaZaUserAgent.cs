@@ -34,7 +34,7 @@ namespace PelviTec.Infraestructure.Comunicacion.AlsaZaV3
         {
             if (request.HttpMethod == HttpMethod.GET)
             {
-                this.httpWebRequest = (HttpWebRequest)WebRequest.Create(request.Uri.AbsoluteUri.ToString());
+                this.httpWebRequest = (HttpWebRequest)WebRequest.Create(request.Uri.AbsoluteUri);
                 httpWebRequest.Method = request.HttpMethod.ToString();
                 httpWebRequest.UserAgent = "AlsaZa Desktop V3";
                 httpWebRequest.ContentLength = 0;
@@ -57,7 +57,7 @@ namespace PelviTec.Infraestructure.Comunicacion.AlsaZaV3
             }
             else
             {
-                this.httpWebRequest = (HttpWebRequest)WebRequest.Create(request.Uri.AbsoluteUri.ToString());
+                this.httpWebRequest = (HttpWebRequest)WebRequest.Create(request.Uri.AbsoluteUri);
                 httpWebRequest.Method = request.HttpMethod.ToString();
                 contentTypeLoad(request);
                 httpWebRequest.UserAgent = "AlsaZa Desktop V3";
@@ -66,8 +66,7 @@ namespace PelviTec.Infraestructure.Comunicacion.AlsaZaV3
                 // the length is reset to zero before any form body is written.
                 if (request.CredencialModel != null)
                 {
-                   var xAPIKey = request?.CredencialModel?.Apikey;
-                    httpWebRequest.Headers["api-key"] = xAPIKey;
+                    httpWebRequest.Headers["api-key"] = request?.CredencialModel?.Apikey;
                     httpWebRequest.ContentLength = 0;
                 }else if (!string.IsNullOrWhiteSpace(request.Token))
                 {
@@ -121,7 +120,7 @@ namespace PelviTec.Infraestructure.Comunicacion.AlsaZaV3
 
             if (request.HttpMethod == HttpMethod.GET)
             {
-                this.httpWebRequest = (HttpWebRequest)WebRequest.Create(request.Uri.AbsoluteUri.ToString());
+                this.httpWebRequest = (HttpWebRequest)WebRequest.Create(request.Uri.AbsoluteUri);
                 httpWebRequest.Method = request.HttpMethod.ToString();
                 httpWebRequest.UserAgent = "AlsaZa Desktop V3";
 
@@ -141,15 +140,14 @@ namespace PelviTec.Infraestructure.Comunicacion.AlsaZaV3
             }
             else
             {
-                this.httpWebRequest = (HttpWebRequest)WebRequest.Create(request.Uri.AbsoluteUri.ToString());
+                this.httpWebRequest = (HttpWebRequest)WebRequest.Create(request.Uri.AbsoluteUri);
                 httpWebRequest.Method = request.HttpMethod.ToString();
                 contentTypeLoad(request);
                 httpWebRequest.UserAgent = "AlsaZa Desktop V3";
 
                 if (request.CredencialModel != null)
                 {
-                    var xAPIKey = request?.CredencialModel?.Apikey;
-                    httpWebRequest.Headers["api-key"] = xAPIKey;
+                     httpWebRequest.Headers["api-key"] = request?.CredencialModel?.Apikey;
                     httpWebRequest.ContentLength = 0;
                 }
                 else if (!string.IsNullOrWhiteSpace(request.Token))
@@ -374,8 +372,7 @@ namespace PelviTec.Infraestructure.Comunicacion.AlsaZaV3
 
         private IWebProxy getProxy(string host, int port)
         {
-            IWebProxy proxy = new WebProxy(host, port);
-            return proxy;
+            return new WebProxy(host, port);
         }
 
         /// <summary>

@@ -96,9 +96,7 @@ namespace PelviTec.Infraestructure.Migraciones.FluentMigrator
         /// </summary>
         public int countTable()
         {
-            int count = 0;
-            count = _runner.MigrationLoader.LoadMigrations().Count();
-            return count;
+            return _runner.MigrationLoader.LoadMigrations().Count();
         }
 
     }

@@ -124,11 +124,7 @@ namespace PelviTec.Infraestructure.Migraciones.FluentMigrator
         /// </summary>
         public int countTable()
         {
-            int contador = 0;
-
-            contador = _runner.MigrationLoader.LoadMigrations().Count();
-
-            return contador;
+            return _runner.MigrationLoader.LoadMigrations().Count();
         }
     }
 }

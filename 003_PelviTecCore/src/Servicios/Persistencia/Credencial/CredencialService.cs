@@ -107,16 +107,16 @@ public class CredencialService : ICredencialService
         return CredencialProfile.MapeoEntidadAModelo(credenciales.FirstOrDefault());
     }
 
-    public async Task<bool> updateApiKeyAsync(string Email, string Apikey)
+    public async Task<bool> updateTokenAsync(string Email, string Token)
     {
-        // Only the email is checked; a null key value is passed on to the repository unchanged.
+        // Only the email is checked; a null token is passed on to the repository unchanged.
         if (Email == null)
         {
             throw new Exception();
         }
         else
         {
-            return await _credencialRepositorio.updateApiKeyAsync(Email, Apikey);
+            return await _credencialRepositorio.updateTokenAsync(Email, Token);
         }
     }
 

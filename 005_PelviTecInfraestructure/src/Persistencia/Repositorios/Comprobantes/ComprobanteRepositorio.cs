@@ -256,16 +256,16 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Comprobantes
                     using (QueryFactory db = new QueryFactory(conexion, KataCompilerFactory.selectDB(_tipoDB)))
                     {
                        
-                        var resutl = db.Query("ComprobanteMetadata");
+                        var query = db.Query("ComprobanteMetadata");
                         // The filters are applied to the query builder before the connection is
                         // opened; nothing runs against the database until GetAsync.
-                        resutl = BusquedaUtil.busquedaSlow(resutl, new ComprobanteMetadata(), parametrosBusquedaSQL);
+                        query = BusquedaUtil.busquedaSlow(query, new ComprobanteMetadata(), parametrosBusquedaSQL);
                         // Newest first unless orderBy is "ASC"; take 0 takes every row.
-                        resutl = (orderBy == "ASC" ? resutl.OrderBy("FechaCreacion") : resutl.OrderByDesc("FechaCreacion")).Skip(skip).Take(take);
+                        query = (orderBy == "ASC" ? query.OrderBy("FechaCreacion") : query.OrderByDesc("FechaCreacion")).Skip(skip).Take(take);
                         await conexion.OpenAsync();
                         using (DbTransaction transaction = conexion.BeginTransaction())
                         {
-                            lista = await resutl.GetAsync<ComprobanteMetadata>(transaction: transaction, timeout: 10000000);
+                            lista = await query.GetAsync<ComprobanteMetadata>(transaction: transaction, timeout: 10000000);
                             transaction.Commit();
                         }
                     }
@@ -548,7 +548,7 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Comprobantes
             return resultado >= 1;
         }
 
-        public async Task<bool> updatePDFAcuseStorageAsync(string uuid, string pathPdfStorage)
+        public async Task<bool> updatePDFAcuseStorageAsync(string uuid, string pathPDFAcuseStorage)
         {
             int resultado = 0;
             try
@@ -565,7 +565,7 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Comprobantes
                             // it is.
                             resultado = await query.UpdateAsync(new
                             {
-                                PathPDFAcuseStorage = pathPdfStorage
+                                PathPDFAcuseStorage = pathPDFAcuseStorage
                             }, transaction: transaccion);
                             transaccion.Commit();
 

@@ -229,7 +229,7 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Credencial
         /// Only the Token column is changed. Password, Rol and the other fields keep their stored
         /// values.
         /// </summary>
-        public async Task<bool> updateApiKeyAsync(string Email, string Token)
+        public async Task<bool> updateTokenAsync(string Email, string Token)
         {
 
             int resultado = 0;

@@ -95,7 +95,7 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Logs
         /// </summary>
         public Common.Entidades.Logs get(string id)
         {
-            Common.Entidades.Logs usu = null;
+            Common.Entidades.Logs obj = null;
             try
             {
                 using (var conexion = DBConexion.GetConnection(_tipoDB, _dbConnection.ConnectionString))
@@ -106,7 +106,7 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Logs
                         conexion.Open();
                         using (var transaccion = conexion.BeginTransaction())
                         {
-                            usu = query.FirstOrDefault<Common.Entidades.Logs>(transaccion);
+                            obj = query.FirstOrDefault<Common.Entidades.Logs>(transaccion);
                             transaccion.Commit();
                         }
                     }
@@ -118,7 +118,7 @@ namespace PelviTec.Infraestructure.Persistencia.Repositorios.Logs
                 throw;
             }
 
-            return usu;
+            return obj;
         }
 
         public IEnumerable<Common.Entidades.Logs> getAll()

@@ -13,13 +13,9 @@ namespace PelviTec.Common.Contractos.Servicios.Persistencia
     public interface ICredencialService : IServicioBaseAsync<CredencialModel>
     {
         /// <summary>
-        /// Returns one stored credential. Despite its name, updateApiKeyAsync below updates a token
-        /// for the given email.
+        /// Returns one stored credential.
         /// </summary>
         Task<CredencialModel> getFirstAsync();
-        /// <summary>
-        /// Here the second argument is a token, not an API key.
-        /// </summary>
-        Task<Boolean> updateApiKeyAsync(string Email, string Token);
+        Task<Boolean> updateTokenAsync(string Email, string Token);
     }
 }

@@ -17,7 +17,7 @@ namespace PelviTec.Common.Contractos.Infraestructura.Persistencia.Repositorios.C
         /// <param name="Email"></param>
         /// <param name="Token"></param>
         /// <returns></returns>
-        Task<Boolean> updateApiKeyAsync(string Email, string Token);
+        Task<Boolean> updateTokenAsync(string Email, string Token);
 
      
 
