@@ -53,12 +53,12 @@ namespace PelviTec.Tests
             parametros.PathPDFStorage = Path.Combine(origen, "a.pdf");
             parametros.PathPDFAcuseStorage = Path.Combine(origen, "acuse.pdf");
 
-            await new ExportacionMasivaService(configuracion).expotarAsync(destino, parametros);
+            await new ExportacionMasivaService(configuracion).exportarAsync(destino, parametros);
 
             string carpeta = Path.Combine(destino, "XAXX010101000", "INGRESO");
             Assert.Equal(new[] { "<xml/>", "pdf", "acuse" }, new[] { "UUID-1_2026.xml", "UUID-1_2026.pdf", "UUID-1_2026_Acuse.pdf" }.Select(f => File.ReadAllText(Path.Combine(carpeta, f))));
 
-            await Assert.ThrowsAsync<Exception>(() => new ExportacionMasivaService(configuracion).expotarAsync(Path.Combine(destino, "no-existe"), parametros));
+            await Assert.ThrowsAsync<Exception>(() => new ExportacionMasivaService(configuracion).exportarAsync(Path.Combine(destino, "no-existe"), parametros));
         }
 
         [Fact]
@@ -79,7 +79,7 @@ namespace PelviTec.Tests
                 await new ComprobanteService(configuracion).addAsync(comprobante);
                 string token = (await new LoginHttpService(configuracion).enviarAsync(new CredencialModel { Email = "e", Password = "p", Apikey = "clave-demo" })).getToken();
 
-                await new DescargarHandler(configuracion).hadlerAsync(new ParametrosDescarga
+                await new DescargarHandler(configuracion).handlerAsync(new ParametrosDescarga
                 {
                     ComprobanteMetadataModel = comprobante,
                     UUID = uuid,
@@ -95,7 +95,7 @@ namespace PelviTec.Tests
                              new[] { guardado.PathXMLStorage, guardado.PathPDFStorage, guardado.PathPDFAcuseStorage }.Select(Path.GetFullPath));
                 Assert.Contains("Acuse de cancelacion", File.ReadAllText(guardado.PathPDFAcuseStorage));
 
-                await Assert.ThrowsAsync<Exception>(() => new DescargarHandler(configuracion).hadlerAsync(null));
+                await Assert.ThrowsAsync<Exception>(() => new DescargarHandler(configuracion).handlerAsync(null));
             }
         }
 

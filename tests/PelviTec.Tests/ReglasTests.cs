@@ -71,7 +71,7 @@ namespace PelviTec.Tests
         public async Task ElPeriodoDependeDeLaUltimaConsultaCompletada()
         {
             var configuracion = Entorno.ConfiguracionSqlite();
-            var fabrica = new ParametrosConsultaComprobantresFactory(configuracion);
+            var fabrica = new ParametrosConsultaComprobantesFactory(configuracion);
             var sinConsulta = await fabrica.newParametrosConsultaComprobanteAsync();
             Assert.Equal(new[] { configuracion.Tarea.FechaInicio, configuracion.Tarea.FechaFinal }, new[] { sinConsulta.FechaInicial, sinConsulta.FechaFinal });
 

@@ -11,7 +11,7 @@ namespace PelviTec.Core.Mapeadores
     /// </summary>
     public class ApikeyProfile
     {
-        public static Apikey MapeoModeloAEntidad(ApikeyModel empresaModel)
+        public static Apikey MapeoModeloAEntidad(ApikeyModel apikeyModel)
         {
             Apikey mc = new Apikey();
             try
@@ -19,7 +19,7 @@ namespace PelviTec.Core.Mapeadores
                 var config = new MapperConfiguration(cfg => cfg.CreateMap<ApikeyModel, Apikey>());
                 var mapper = config.CreateMapper();
                 // The instance created above is discarded and replaced by the mapped result.
-                mc = mapper.Map<ApikeyModel, Apikey>(empresaModel);
+                mc = mapper.Map<ApikeyModel, Apikey>(apikeyModel);
             }
             catch
             {
@@ -28,14 +28,14 @@ namespace PelviTec.Core.Mapeadores
             return mc;
         }
 
-        public static ApikeyModel MapeoEntidadAModelo(Apikey empresa)
+        public static ApikeyModel MapeoEntidadAModelo(Apikey apikey)
         {
             ApikeyModel mc = new ApikeyModel();
             try
             {
                 var config = new MapperConfiguration(cfg => cfg.CreateMap<Apikey, ApikeyModel>());
                 var mapper = config.CreateMapper();
-                mc = mapper.Map<Apikey, ApikeyModel>(empresa);
+                mc = mapper.Map<Apikey, ApikeyModel>(apikey);
             }
             catch
             {
@@ -49,14 +49,14 @@ namespace PelviTec.Core.Mapeadores
         /// The collection is mapped eagerly by AutoMapper, so later changes to the source do not
         /// change the result.
         /// </summary>
-        public static IEnumerable<ApikeyModel> MapingIEnumerableEntidadAModelo(IEnumerable<Apikey> empresas)
+        public static IEnumerable<ApikeyModel> MapingIEnumerableEntidadAModelo(IEnumerable<Apikey> apikeys)
         {
             IEnumerable<ApikeyModel> mce = null;
             try
             {
                 var config = new MapperConfiguration(cfg => cfg.CreateMap<Apikey, ApikeyModel>());
                 var mapper = config.CreateMapper();
-                mce = mapper.Map<IEnumerable<ApikeyModel>>(empresas);
+                mce = mapper.Map<IEnumerable<ApikeyModel>>(apikeys);
             }
             catch
             {

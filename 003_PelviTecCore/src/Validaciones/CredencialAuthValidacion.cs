@@ -14,7 +14,7 @@ namespace PelviTec.Core.Validaciones
             RuleFor(pass => pass.Password).NotEmpty().WithMessage("La contraseña es requerida");
             // The email format check runs only after the non-empty check, so each message reports
             // its own failure.
-            RuleFor(rfc => rfc.Email).NotEmpty().WithMessage("El Usuario (Email) es requerido").EmailAddress(FluentValidation.Validators.EmailValidationMode.AspNetCoreCompatible).WithMessage("El Usuario (Email) debe ser un correo valido");
+            RuleFor(usuario => usuario.Email).NotEmpty().WithMessage("El Usuario (Email) es requerido").EmailAddress(FluentValidation.Validators.EmailValidationMode.AspNetCoreCompatible).WithMessage("El Usuario (Email) debe ser un correo valido");
         }
     }
 }

@@ -19,18 +19,18 @@ namespace PelviTec.Core.Fabricas.Consultas
         /// </summary>
         public ParametrosConsultaComprobantes newParametrosConsultaComprobantesAnoFiscalHastaActual(Configuracion configuracion)
         {
-            ParametrosConsultaComprobantes parametrosBusquedaComprobante = default(ParametrosConsultaComprobantes);
+            ParametrosConsultaComprobantes parametrosConsultaComprobantes = default(ParametrosConsultaComprobantes);
             if (configuracion != null)
             {
-                parametrosBusquedaComprobante = new ParametrosConsultaComprobantes
+                parametrosConsultaComprobantes = new ParametrosConsultaComprobantes
                 {
                     FechaInicial = configuracion.Tarea.FechaInicio,
                     FechaFinal = configuracion.Tarea.FechaFinal,
                 };
-                Log.Information($"Fecha inicio: {parametrosBusquedaComprobante.FechaInicial}");
-                Log.Information($"Fecha final: {parametrosBusquedaComprobante.FechaFinal}");
+                Log.Information($"Fecha inicio: {parametrosConsultaComprobantes.FechaInicial}");
+                Log.Information($"Fecha final: {parametrosConsultaComprobantes.FechaFinal}");
             }
-            return parametrosBusquedaComprobante;
+            return parametrosConsultaComprobantes;
         }
         /// <summary>
         /// Covers January 1 of the current year through now, e.g. on 15 March the range is 1 Jan
@@ -38,32 +38,30 @@ namespace PelviTec.Core.Fabricas.Consultas
         /// </summary>
         public ParametrosConsultaComprobantes newParametrosConsultaTotalComprobantesAnoFiscalHastaActual()
         {
-            ParametrosConsultaComprobantes parametrosBusquedaComprobante = new ParametrosConsultaComprobantes
+            return new ParametrosConsultaComprobantes
             {
                 FechaInicial = new DateTime(DateTime.Now.Year, 1, 1),
                 FechaFinal = DateTime.Now,
             };
-            return parametrosBusquedaComprobante;
         }
         public ParametrosConsultaComprobantes newParametrosConsultaComprobantesTresDiasAtras()
         {
-            ParametrosConsultaComprobantes parametrosBusquedaComprobante = new ParametrosConsultaComprobantes
+            ParametrosConsultaComprobantes parametrosConsultaComprobantes = new ParametrosConsultaComprobantes
             {
                 FechaInicial = DateUtil.getFechaInicialTipoRangoFechaBusquedaCFDIAtras(ParseTipoRangoFechaBusquedaCFDI.parseIntToEnum(3)),
                 FechaFinal = DateTime.Now,
             };
-            Log.Information($"Fecha inicio: {parametrosBusquedaComprobante.FechaInicial}");
-            Log.Information($"Fecha final: {parametrosBusquedaComprobante.FechaFinal}");
-            return parametrosBusquedaComprobante;
+            Log.Information($"Fecha inicio: {parametrosConsultaComprobantes.FechaInicial}");
+            Log.Information($"Fecha final: {parametrosConsultaComprobantes.FechaFinal}");
+            return parametrosConsultaComprobantes;
         }
         public ParametrosConsultaComprobantes ParametrosConsultaComprobantesTresDiasAtrasConteo()
         {
-            ParametrosConsultaComprobantes parametrosBusquedaComprobante = new ParametrosConsultaComprobantes
+            return new ParametrosConsultaComprobantes
             {
                 FechaInicial = DateUtil.getFechaInicialTipoRangoFechaBusquedaCFDIAtras(ParseTipoRangoFechaBusquedaCFDI.parseIntToEnum(3)),
                 FechaFinal = DateTime.Now,
             };
-            return parametrosBusquedaComprobante;
         }
         public async Task<ParametrosConsultaComprobantes> newParametrosConsultaComprobantesFechaInicial(DateTime fechaInicial)
         {

@@ -39,7 +39,7 @@ namespace PelviTec.Core.Manejadores.Descargar
         /// Downloads the XML and, depending on the task flags, the PDF and acknowledgment PDF for
         /// one invoice, then records the stored paths against the invoice's UUID.
         /// </summary>
-        public async Task hadlerAsync(ParametrosDescarga parametrosDescarga, IEnumerable<EmpresaModel> empresas=null)
+        public async Task handlerAsync(ParametrosDescarga parametrosDescarga, IEnumerable<EmpresaModel> empresas=null)
         {
             var uuidBase = "";
             string pathXML = "";
@@ -47,7 +47,7 @@ namespace PelviTec.Core.Manejadores.Descargar
             string pathPDFAcuse = "";
             try 
             { 
-                var uuid = "";
+                var nombreArchivo = "";
                 
                 var uriXML = "";
                 var uriPDF = "";
@@ -81,11 +81,11 @@ namespace PelviTec.Core.Manejadores.Descargar
                     string[] listaNombres = _configuracion.Exportacion?.NombresUsados?.Split(',');                    
                     parametros.Nombres = listaNombres;
 
-                    uuid = RenombrarXmlUtil.renombramientoArchivo(parametros);
+                    nombreArchivo = RenombrarXmlUtil.renombramientoArchivo(parametros);
                 }
                 else
                 {
-                    uuid = parametrosDescarga.UUID;
+                    nombreArchivo = parametrosDescarga.UUID;
                 }
                 
                 // Database updates always key on the original UUID, even when the file name comes
@@ -99,19 +99,19 @@ namespace PelviTec.Core.Manejadores.Descargar
                 token = parametrosDescarga.Token;
                 // This check runs after renaming, so it also rejects an empty name produced by the
                 // rename utility, not only a missing UUID.
-                if (string.IsNullOrWhiteSpace(uuid))
+                if (string.IsNullOrWhiteSpace(nombreArchivo))
                 {
-                    throw new Exception("El uuid de comprobante es requerido");
+                    throw new Exception("El nombreArchivo de comprobante es requerido");
                 }
 
-                var pathRandomRelativa = "";
+                var pathDestino = "";
                 // When RutaDatos is null the folder stays an empty string; outside export mode
                 // that empty path reaches the directory check and the downloads below.
                 if (_configuracion.RutaArchivos.RutaDatos != null)
                 {
                     if (_configuracion.Exportacion.IsExportacion)
                     {
-                        pathRandomRelativa = _configuracion.Exportacion.PathFull;
+                        pathDestino = _configuracion.Exportacion.PathFull;
                     }
                     else
                     {
@@ -119,11 +119,11 @@ namespace PelviTec.Core.Manejadores.Descargar
                         // it has a value.
                         if(string.IsNullOrWhiteSpace(_configuracion.Exportacion.PathFull))
                         {
-                            pathRandomRelativa = _configuracion.RutaArchivos.RutaDatos;
+                            pathDestino = _configuracion.RutaArchivos.RutaDatos;
                         }
                         else
                         {
-                            pathRandomRelativa = _configuracion.Exportacion.PathFull;
+                            pathDestino = _configuracion.Exportacion.PathFull;
                         }
                     }                    
                 }
@@ -135,7 +135,7 @@ namespace PelviTec.Core.Manejadores.Descargar
                     // In export mode the base folder from configuration replaces whatever was
                     // chosen above; the generated path built from it and the metadata is where all
                     // three files are written.
-                    pathRandomRelativa = _configuracion.Exportacion.PathBase;
+                    pathDestino = _configuracion.Exportacion.PathBase;
                     string[] listaCarpetas = _configuracion.Exportacion?.CarpetasUsadas?.Split(',');
 
                     // These storage paths are still empty at this point; they are assigned only
@@ -144,7 +144,7 @@ namespace PelviTec.Core.Manejadores.Descargar
                     parametros.PathPDFStorage = pathPDF;
                     parametros.PathPDFAcuseStorage = pathPDFAcuse;
                     parametros.Carpetas = listaCarpetas;
-                    var pathExportacionFull = GeneraPathExportacionUtil.generarPath(pathRandomRelativa, parametros);
+                    var pathExportacionFull = GeneraPathExportacionUtil.generarPath(pathDestino, parametros);
 
 
                     if (!_directoryService.Exists(pathExportacionFull))
@@ -152,14 +152,14 @@ namespace PelviTec.Core.Manejadores.Descargar
                         _directoryService.CreateDirectoryConPermisos(pathExportacionFull);
                     }
 
-                    pathXML = await storageXMLAsync(uriXML, uuid, token, pathExportacionFull);
+                    pathXML = await storageXMLAsync(uriXML, nombreArchivo, token, pathExportacionFull);
 
                     // The task flags are checked in order and only the first true one applies;
                     // with IsPDFXML set, the acknowledgment is never downloaded even if
                     // IsPDFXMLAcuse is also true.
                     if (_configuracion.Tarea.IsPDFXML)
                     {
-                        pathPDF = await storagePDFAsync(uriPDF, uuid, token, pathExportacionFull);
+                        pathPDF = await storagePDFAsync(uriPDF, nombreArchivo, token, pathExportacionFull);
                     }
                     else if (_configuracion.Tarea.IsPDFAcuse)
                     {
@@ -167,43 +167,43 @@ namespace PelviTec.Core.Manejadores.Descargar
                         // so no acknowledgment path is recorded for this invoice.
                         if(uriPDFAcuse != null)
                         { 
-                            pathPDFAcuse = await storagePDFAcuseAsync(uriPDFAcuse, uuid, token, pathExportacionFull);                            
+                            pathPDFAcuse = await storagePDFAcuseAsync(uriPDFAcuse, nombreArchivo, token, pathExportacionFull);                            
                         }
                     }
                     else if(_configuracion.Tarea.IsPDFXMLAcuse)
                     {
-                        pathPDF = await storagePDFAsync(uriPDF, uuid, token, pathExportacionFull);
+                        pathPDF = await storagePDFAsync(uriPDF, nombreArchivo, token, pathExportacionFull);
                         if (uriPDFAcuse != null)
                         {
-                            pathPDFAcuse = await storagePDFAcuseAsync(uriPDFAcuse, uuid, token, pathExportacionFull);                           
+                            pathPDFAcuse = await storagePDFAcuseAsync(uriPDFAcuse, nombreArchivo, token, pathExportacionFull);                           
                         }
                     }
                 }
                 else
                 {
-                    if (!_directoryService.Exists(pathRandomRelativa))
+                    if (!_directoryService.Exists(pathDestino))
                     {
-                        _directoryService.CreateDirectoryConPermisos(pathRandomRelativa);
+                        _directoryService.CreateDirectoryConPermisos(pathDestino);
                     }
 
-                    pathXML = await storageXMLAsync(uriXML, uuid, token, pathRandomRelativa);
+                    pathXML = await storageXMLAsync(uriXML, nombreArchivo, token, pathDestino);
 
                     if (_configuracion.Tarea.IsPDFXML)
                     {
-                        pathPDF = await storagePDFAsync(uriPDF, uuid, token, pathRandomRelativa);
+                        pathPDF = await storagePDFAsync(uriPDF, nombreArchivo, token, pathDestino);
                     }
                     else if (_configuracion.Tarea.IsPDFAcuse)
                     {
                         if (uriPDFAcuse != null)
                         {                            
-                            pathPDFAcuse = await storagePDFAcuseAsync(uriPDFAcuse, uuid, token, pathRandomRelativa);
+                            pathPDFAcuse = await storagePDFAcuseAsync(uriPDFAcuse, nombreArchivo, token, pathDestino);
                         }
                     }else if(_configuracion.Tarea.IsPDFXMLAcuse)
                     {
-                        pathPDF = await storagePDFAsync(uriPDF, uuid, token, pathRandomRelativa);
+                        pathPDF = await storagePDFAsync(uriPDF, nombreArchivo, token, pathDestino);
                         if (uriPDFAcuse != null)
                         {                            
-                            pathPDFAcuse = await storagePDFAcuseAsync(uriPDFAcuse, uuid, token, pathRandomRelativa);
+                            pathPDFAcuse = await storagePDFAcuseAsync(uriPDFAcuse, nombreArchivo, token, pathDestino);
                         }
                     }
                 }
@@ -241,9 +241,9 @@ namespace PelviTec.Core.Manejadores.Descargar
         /// Saves the XML as "&lt;name&gt;.xml" in the given folder, e.g. "ABC.xml"; download errors
         /// propagate to the caller.
         /// </summary>
-        private async Task<string> storageXMLAsync(string uri, string uuid, string token, string path)
+        private async Task<string> storageXMLAsync(string uri, string nombreArchivo, string token, string path)
         {
-            string nombreXML = uuid + ".xml";
+            string nombreXML = nombreArchivo + ".xml";
             string pathXML = System.IO.Path.Combine(path, nombreXML);
             try
             {
@@ -257,9 +257,9 @@ namespace PelviTec.Core.Manejadores.Descargar
             }
         }
 
-        private async Task<string> storagePDFAsync(string uri, string uuid, string token, string path)
+        private async Task<string> storagePDFAsync(string uri, string nombreArchivo, string token, string path)
         {
-            string nombrePDF = uuid + ".pdf";
+            string nombrePDF = nombreArchivo + ".pdf";
             string pathPDF = System.IO.Path.Combine(path, nombrePDF);
             try
             {
@@ -277,9 +277,9 @@ namespace PelviTec.Core.Manejadores.Descargar
         /// The "_Acuse" suffix keeps the acknowledgment from overwriting the invoice PDF in the
         /// same folder, e.g. "ABC_Acuse.pdf" beside "ABC.pdf".
         /// </summary>
-        private async Task<string> storagePDFAcuseAsync(string uri, string uuid, string token, string path)
+        private async Task<string> storagePDFAcuseAsync(string uri, string nombreArchivo, string token, string path)
         {
-            string nombrePDF = uuid + "_Acuse.pdf";
+            string nombrePDF = nombreArchivo + "_Acuse.pdf";
             string pathPDF = System.IO.Path.Combine(path, nombrePDF);
             try
             {

@@ -26,7 +26,7 @@ namespace PelviTec.Core.Servicios.Comunicaciones
     {
         private RequestAlsaZaFactory _requestAlsaZaFactory;
         private IAlsaZaUserAgent _iAlsaZaUserAgent;
-        private IWebResponsePolicy _webReponsePolicy;
+        private IWebResponsePolicy _webResponsePolicy;
         private ConfiguracionPolly _configuracionPolly;
         private Configuracion _configuracion;
         public ComprobantesHttpService(Configuracion configuracion)
@@ -35,7 +35,7 @@ namespace PelviTec.Core.Servicios.Comunicaciones
             // as null.
             _requestAlsaZaFactory = new RequestAlsaZaFactory(configuracion,null,null,null);
             _iAlsaZaUserAgent = new AlsaZaUserAgent();
-            _webReponsePolicy = new WebResponsePolicy();
+            _webResponsePolicy = new WebResponsePolicy();
             _configuracionPolly = new ConfiguracionPolly();
             _configuracion = configuracion;
 
@@ -66,7 +66,7 @@ namespace PelviTec.Core.Servicios.Comunicaciones
             request.Proxy = _configuracion?.Proxy;
             // ExecuteAndCaptureAsync returns the outcome instead of throwing, so the failure and
             // status checks below decide what reaches the caller.
-            var response = await _webReponsePolicy.GetPoliciesAsync(_configuracionPolly).ExecuteAndCaptureAsync(() => _iAlsaZaUserAgent.enviarAsync(request));
+            var response = await _webResponsePolicy.GetPoliciesAsync(_configuracionPolly).ExecuteAndCaptureAsync(() => _iAlsaZaUserAgent.enviarAsync(request));
 
             // A failure is rethrown only when it holds an exception; otherwise execution falls
             // through to the status check on Result.
@@ -112,7 +112,7 @@ namespace PelviTec.Core.Servicios.Comunicaciones
 
             var request = _requestAlsaZaFactory.getTotalComprobantes(token,fechaInicial, fechaFinal);
             request.Proxy = _configuracion?.Proxy;
-            var response = await _webReponsePolicy.GetPoliciesAsync(_configuracionPolly).ExecuteAndCaptureAsync(() => _iAlsaZaUserAgent.enviarAsync(request));
+            var response = await _webResponsePolicy.GetPoliciesAsync(_configuracionPolly).ExecuteAndCaptureAsync(() => _iAlsaZaUserAgent.enviarAsync(request));
 
             if (response.Outcome == OutcomeType.Failure && response.FinalException != null)
             {

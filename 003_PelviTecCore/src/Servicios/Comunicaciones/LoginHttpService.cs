@@ -23,14 +23,14 @@ namespace PelviTec.Core.Servicios.Comunicaciones
     {
         private RequestAlsaZaFactory _requestAlsaZaFactory;
         private IAlsaZaUserAgent _iAlsaZaUserAgent;
-        private IWebResponsePolicy _webReponsePolicy;
+        private IWebResponsePolicy _webResponsePolicy;
         private ConfiguracionPolly _configuracionPolly;
         private Configuracion _configuracion;
         public LoginHttpService(Configuracion configuracion)
         {
             _requestAlsaZaFactory = new RequestAlsaZaFactory(configuracion,null,null,null);
             _iAlsaZaUserAgent = new AlsaZaUserAgent();
-            _webReponsePolicy = new WebResponsePolicy();
+            _webResponsePolicy = new WebResponsePolicy();
             _configuracionPolly = new ConfiguracionPolly();
             _configuracion = configuracion;
         }
@@ -45,7 +45,7 @@ namespace PelviTec.Core.Servicios.Comunicaciones
 
             var request = _requestAlsaZaFactory.newLogin(credencialModel);
             request.Proxy = _configuracion?.Proxy;
-            response =  await _webReponsePolicy.GetPoliciesAsync(_configuracionPolly).ExecuteAndCaptureAsync(() => _iAlsaZaUserAgent.enviarAsync(request));
+            response =  await _webResponsePolicy.GetPoliciesAsync(_configuracionPolly).ExecuteAndCaptureAsync(() => _iAlsaZaUserAgent.enviarAsync(request));
 
             if (response.Outcome == OutcomeType.Failure && response.FinalException != null)
             {
@@ -68,9 +68,9 @@ namespace PelviTec.Core.Servicios.Comunicaciones
 
             // These settings are the Newtonsoft defaults, unlike the camel-case settings used for
             // invoice responses.
-            var x = JsonConvert.DeserializeObject<ResponseLogin>(response.Result.Gson);
+            var responseLogin = JsonConvert.DeserializeObject<ResponseLogin>(response.Result.Gson);
             
-            return newLoginHttpImpl(x);
+            return newLoginHttpImpl(responseLogin);
         }
 
         /// <summary>
@@ -83,7 +83,7 @@ namespace PelviTec.Core.Servicios.Comunicaciones
             request.Proxy = _configuracion?.Proxy;
             // Uses the synchronous policy and user agent, so the calling thread waits through
             // every retry.
-            response = _webReponsePolicy.GetPolicies(_configuracionPolly).ExecuteAndCapture(() => _iAlsaZaUserAgent.enviar(request));
+            response = _webResponsePolicy.GetPolicies(_configuracionPolly).ExecuteAndCapture(() => _iAlsaZaUserAgent.enviar(request));
 
             if (response.Outcome == OutcomeType.Failure && response.FinalException != null)
             {
@@ -101,9 +101,9 @@ namespace PelviTec.Core.Servicios.Comunicaciones
                 throw new Exception("Ocurrió un error al comunicarse con el servidor de descarga masiva." + $"Código del servidor: {response?.Result.Codigo}" + response?.Result.Gson);
             }
 
-            var x = JsonConvert.DeserializeObject<ResponseLogin>(response.Result.Gson);
+            var responseLogin = JsonConvert.DeserializeObject<ResponseLogin>(response.Result.Gson);
 
-            return newLoginHttpImpl(x);
+            return newLoginHttpImpl(responseLogin);
         }
 
         /// <summary>
@@ -122,7 +122,7 @@ namespace PelviTec.Core.Servicios.Comunicaciones
             var request = _requestAlsaZaFactory.newRefreshToken(token);
             request.Proxy = _configuracion?.Proxy;
             // Refresh follows the same retry, 401 and non-200 handling as login.
-            response = await _webReponsePolicy.GetPoliciesAsync(_configuracionPolly).ExecuteAndCaptureAsync(() => _iAlsaZaUserAgent.enviarAsync(request));
+            response = await _webResponsePolicy.GetPoliciesAsync(_configuracionPolly).ExecuteAndCaptureAsync(() => _iAlsaZaUserAgent.enviarAsync(request));
 
             if (response.Outcome == OutcomeType.Failure && response.FinalException != null)
             {
@@ -140,9 +140,9 @@ namespace PelviTec.Core.Servicios.Comunicaciones
                 throw new Exception("Ocurrió un error al comunicarse con el servidor de descarga masiva." + $"Código del servidor: {response?.Result.Codigo}" + response?.Result.Gson);
             }
 
-            var x = JsonConvert.DeserializeObject<ResponseLogin>(response.Result.Gson);
+            var responseLogin = JsonConvert.DeserializeObject<ResponseLogin>(response.Result.Gson);
 
-            return newLoginHttpImpl(x);
+            return newLoginHttpImpl(responseLogin);
         }
 
         private ILoginHttpImpl newLoginHttpImpl(ResponseLogin responseLogin)

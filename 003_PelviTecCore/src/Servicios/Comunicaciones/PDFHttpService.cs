@@ -18,14 +18,14 @@ namespace PelviTec.Core.Servicios.Comunicaciones
     {
         private RequestAlsaZaFactory _requestAlsaZaFactory;
         private IAlsaZaPDFUserAgent _iAlsaZaUserAgent;
-        private IWebResponsePolicy _webReponsePolicy;
+        private IWebResponsePolicy _webResponsePolicy;
         private ConfiguracionPolly _configuracionPolly;
         private Configuracion _configuracion;
         public PDFHttpService(Configuracion configuracion)
         {
             _requestAlsaZaFactory = new RequestAlsaZaFactory(configuracion,null,null,null);
             _iAlsaZaUserAgent = new AlsaZaPDFUserAgent();
-            _webReponsePolicy = new WebResponsePolicy();
+            _webResponsePolicy = new WebResponsePolicy();
             _configuracionPolly = new ConfiguracionPolly();
             _configuracion = configuracion;
         }
@@ -40,7 +40,7 @@ namespace PelviTec.Core.Servicios.Comunicaciones
             request.Proxy = _configuracion?.Proxy;
             // No status code is checked here, so a non-200 reply only fails if the user agent
             // throws.
-            var response = await _webReponsePolicy.GetPoliciesAsync(_configuracionPolly).ExecuteAndCaptureAsync(() => _iAlsaZaUserAgent.enviarAsync(request));
+            var response = await _webResponsePolicy.GetPoliciesAsync(_configuracionPolly).ExecuteAndCaptureAsync(() => _iAlsaZaUserAgent.enviarAsync(request));
 
             // Only exceptions that survive the retries come back to the caller.
             if (response.Outcome == OutcomeType.Failure && response.FinalException != null)

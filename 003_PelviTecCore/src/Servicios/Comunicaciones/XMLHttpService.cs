@@ -18,14 +18,14 @@ namespace PelviTec.Core.Servicios.Comunicaciones
     {
         private RequestAlsaZaFactory _requestAlsaZaFactory;
         private IAlsaZaXMLUserAgent _iAlsaZaUserAgent;
-        private IWebResponsePolicy _webReponsePolicy;
+        private IWebResponsePolicy _webResponsePolicy;
         private ConfiguracionPolly _configuracionPolly;
         private Configuracion _configuracion;
         public XMLHttpService(Configuracion configuracion)
         {
             _requestAlsaZaFactory = new RequestAlsaZaFactory(configuracion,null,null,null);
             _iAlsaZaUserAgent = new AlsaZaXMLUserAgent();
-            _webReponsePolicy = new WebResponsePolicy();
+            _webResponsePolicy = new WebResponsePolicy();
             _configuracionPolly = new ConfiguracionPolly();
             _configuracion = configuracion;
         }
@@ -41,7 +41,7 @@ namespace PelviTec.Core.Servicios.Comunicaciones
             request.Proxy = _configuracion?.Proxy;
             // As with the PDF download, nothing beyond an exception from the user agent marks a
             // failed download.
-            var response = await _webReponsePolicy.GetPoliciesAsync(_configuracionPolly).ExecuteAndCaptureAsync(() => _iAlsaZaUserAgent.enviarAsync(request));
+            var response = await _webResponsePolicy.GetPoliciesAsync(_configuracionPolly).ExecuteAndCaptureAsync(() => _iAlsaZaUserAgent.enviarAsync(request));
 
             if (response.Outcome == OutcomeType.Failure && response.FinalException != null)
             {

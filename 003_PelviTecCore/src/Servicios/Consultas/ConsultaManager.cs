@@ -34,7 +34,7 @@ namespace PelviTec.Core.Servicios.Consultas
         private readonly IEmpresaService _empresaService;
         private readonly ILoginHttpService _loginHttpService;
         private readonly IComprobantesHttpService _comprobantesHttpService;
-        private readonly ParametrosConsultaComprobantresFactory _parametrosFactory;
+        private readonly ParametrosConsultaComprobantesFactory _parametrosFactory;
         private readonly DescargarHandler _descargarHandler;
         private readonly IMapper _mapper;
 
@@ -47,7 +47,7 @@ namespace PelviTec.Core.Servicios.Consultas
             _empresaService = new EmpresaService(configuracion);
             _loginHttpService = new LoginHttpService(configuracion);
             _comprobantesHttpService = new ComprobantesHttpService(configuracion);
-            _parametrosFactory = new ParametrosConsultaComprobantresFactory(configuracion);
+            _parametrosFactory = new ParametrosConsultaComprobantesFactory(configuracion);
             _descargarHandler = new DescargarHandler(configuracion);
             _mapper = new MapperConfiguration(cfg => cfg.CreateMap<ResponseComprobanteMetadata, ComprobanteMetadataModel>()).CreateMapper();
         }
@@ -118,7 +118,7 @@ namespace PelviTec.Core.Servicios.Consultas
             comprobante.FechaCreacion = DateTime.Now;
             await _comprobanteService.addAsync(comprobante);
             Log.Information("Comprobante guardado: " + comprobante.UUID);
-            await _descargarHandler.hadlerAsync(new ParametrosDescarga
+            await _descargarHandler.handlerAsync(new ParametrosDescarga
             {
                 ComprobanteMetadataModel = comprobante,
                 UUID = comprobante.UUID,

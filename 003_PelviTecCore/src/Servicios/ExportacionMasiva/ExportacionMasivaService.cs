@@ -33,7 +33,7 @@ namespace PelviTec.Core.Servicios.ExportacionMasiva
         /// Every failure, including missing parameters or a missing root folder, is logged and
         /// passed on to the caller.
         /// </summary>
-        public async Task expotarAsync(string path, ParametrosExportacionMasiva parametrosExportacionMasiva)
+        public async Task exportarAsync(string path, ParametrosExportacionMasiva parametrosExportacionMasiva)
         {
 
             var pathXML = "";
@@ -43,7 +43,7 @@ namespace PelviTec.Core.Servicios.ExportacionMasiva
             var pathDestinoPDF = "";
             var pathDestinoPDFAcuse = "";
 
-            var uuid = "";
+            var nombreArchivo = "";
 
             try
             {
@@ -53,7 +53,7 @@ namespace PelviTec.Core.Servicios.ExportacionMasiva
                     throw new Exception("Los parametros para la exportación masiva son requeridos");
                 }
 
-                if (!Directory.Exists((path)))
+                if (!Directory.Exists(path))
                 {
                     throw new Exception("Directorio para exportar los archivos no existe " + path);
                 }
@@ -86,20 +86,18 @@ namespace PelviTec.Core.Servicios.ExportacionMasiva
                     string[] nombres = _configuracion.Exportacion?.NombresUsados?.Split(',');
                     parametrosExportacionMasiva.Nombres = nombres;
 
-                    var nombreArchivo = RenombrarXmlUtil.renombramientoArchivo(parametrosExportacionMasiva);
-
-                    uuid = nombreArchivo;
+                    nombreArchivo = RenombrarXmlUtil.renombramientoArchivo(parametrosExportacionMasiva);
 
                 }
                 else{
-                    uuid = parametrosExportacionMasiva.UUID;
+                    nombreArchivo = parametrosExportacionMasiva.UUID;
                 }
 
                 // All three files share one base name. The acknowledgement gets the "_Acuse"
                 // suffix so it does not overwrite the invoice PDF of the same name.
-                nombreXMLConFormato =  uuid +  ".xml";
-                nombrePDFConFormato = uuid + ".pdf";
-                nombrePDFAcuseConFormato = uuid + "_Acuse.pdf";
+                nombreXMLConFormato =  nombreArchivo +  ".xml";
+                nombrePDFConFormato = nombreArchivo + ".pdf";
+                nombrePDFAcuseConFormato = nombreArchivo + "_Acuse.pdf";
 
                 pathDestinoXML = Path.Combine(pathExportacion, nombreXMLConFormato);
                 pathDestinoPDF = Path.Combine(pathExportacion, nombrePDFConFormato);
@@ -141,17 +139,15 @@ namespace PelviTec.Core.Servicios.ExportacionMasiva
         /// <summary>
         /// Overwrites the destination by deleting any existing file first, then copying the source.
         /// </summary>
-        private async Task copiarArchivoAsync(string pathFullOrigen, string pathFullXMLDestino)
+        private async Task copiarArchivoAsync(string pathFullOrigen, string pathFullDestino)
         {
-            string combinedPath = Path.Combine(pathFullXMLDestino);
-
-            if (_fileService.Exists(combinedPath))
+            if (_fileService.Exists(pathFullDestino))
             {
-                await _fileService.DeleteFileAsync(pathFullXMLDestino);
+                await _fileService.DeleteFileAsync(pathFullDestino);
             }
 
-            await _fileService.CopyFileAsync(pathFullOrigen, pathFullXMLDestino);
-            Log.Debug("Copiando archivo: " + pathFullXMLDestino + " ");
+            await _fileService.CopyFileAsync(pathFullOrigen, pathFullDestino);
+            Log.Debug("Copiando archivo: " + pathFullDestino + " ");
 
             // Sets a process-wide remoting lease setting on every copy.
             LifetimeServices.LeaseManagerPollTime = TimeSpan.FromSeconds(5);

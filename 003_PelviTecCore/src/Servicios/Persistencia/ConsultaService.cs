@@ -21,9 +21,9 @@ namespace PelviTec.Core.Servicios.Persistencia
         /// If no repository is passed in, one is built from the configuration's connection string
         /// and database type, so the configuration must not be null.
         /// </summary>
-        public ConsultaService(Configuracion configuracion, IConsultaRepositorio logRepositorio = null)
+        public ConsultaService(Configuracion configuracion, IConsultaRepositorio consultaRepositorio = null)
         {
-            _consultaRepositorio = logRepositorio ?? new ConsultaRepositorio(GenerarCadenaConexion.generar(configuracion), configuracion.BD.TipoDB.TipoDBParseStringToObject());
+            _consultaRepositorio = consultaRepositorio ?? new ConsultaRepositorio(GenerarCadenaConexion.generar(configuracion), configuracion.BD.TipoDB.TipoDBParseStringToObject());
         }
 
         public async Task<bool> addAsync(ConsultaModel obj)
@@ -35,9 +35,9 @@ namespace PelviTec.Core.Servicios.Persistencia
                 throw new ArgumentNullException("Los datos son requeridos");
             }
 
-            var metadata = ConsultaProfile.MapeoModeloAEntidad(obj);
+            var consulta = ConsultaProfile.MapeoModeloAEntidad(obj);
 
-            isOk = await _consultaRepositorio.addAsync(metadata);
+            isOk = await _consultaRepositorio.addAsync(consulta);
 
             return isOk;
         }
@@ -52,20 +52,20 @@ namespace PelviTec.Core.Servicios.Persistencia
         /// </summary>
         public async Task<bool> deleteAsync(ConsultaModel obj)
         {
-            var credencial = ConsultaProfile.MapeoModeloAEntidad(obj);
-            return await _consultaRepositorio.deleteAsync(credencial);
+            var consulta = ConsultaProfile.MapeoModeloAEntidad(obj);
+            return await _consultaRepositorio.deleteAsync(consulta);
         }
 
         public async Task<IEnumerable<ConsultaModel>> getAllAsync()
         {
-            var credenciales = await _consultaRepositorio.getAllAsync();
-            return ConsultaProfile.MapingIEnumerableEntidadAModelo(credenciales);
+            var consultas = await _consultaRepositorio.getAllAsync();
+            return ConsultaProfile.MapingIEnumerableEntidadAModelo(consultas);
         }
 
         public async Task<ConsultaModel> getAsync(string id)
         {
-            var credencial = await _consultaRepositorio.getAsync(id);
-            return ConsultaProfile.MapeoEntidadAModelo(credencial);
+            var consulta = await _consultaRepositorio.getAsync(id);
+            return ConsultaProfile.MapeoEntidadAModelo(consulta);
         }
 
         public async Task<ConsultaModel> getFirstAsync()
@@ -84,9 +84,9 @@ namespace PelviTec.Core.Servicios.Persistencia
                 throw new Exception("");
             }
 
-            var comprobante = ConsultaProfile.MapeoModeloAEntidad(obj);
+            var consulta = ConsultaProfile.MapeoModeloAEntidad(obj);
 
-            return await _consultaRepositorio.updateAsync(comprobante);
+            return await _consultaRepositorio.updateAsync(consulta);
         }
 
         public async Task updateTipoEstatusConsultaAsync(string idConsulta, TipoEstatusConsulta tipoEstatusConsulta)

@@ -17,10 +17,10 @@ namespace PelviTec.Core.Servicios.ProgramadorSincronizacion
         /// </summary>
         public static void crearTarea(Configuracion configuracion, string pathEXE, DateTime fechaInicial, bool enabled)
         {
-            var folded = AppDomain.CurrentDomain.BaseDirectory;
+            var directorioBase = AppDomain.CurrentDomain.BaseDirectory;
             // A base directory containing "Visual Studio" selects a fixed console path; any other
             // directory uses the console next to this assembly.
-            if (folded.Contains("Visual Studio"))
+            if (directorioBase.Contains("Visual Studio"))
             {
                 //Visual studio
                 string pathDirectorio = System.AppDomain.CurrentDomain.BaseDirectory;
@@ -45,7 +45,7 @@ namespace PelviTec.Core.Servicios.ProgramadorSincronizacion
             else
             {                
                 //Produccion
-                pathEXE = System.IO.Path.Combine(folded, AppConsolaProduccion);
+                pathEXE = System.IO.Path.Combine(directorioBase, AppConsolaProduccion);
             }
 
             // The task name is always "AlsaZa", whatever NOMBRE_TAREA held before.
@@ -56,9 +56,9 @@ namespace PelviTec.Core.Servicios.ProgramadorSincronizacion
         /// Programa una tarea en el calendario de Windows que se repite cada cierto intervalo.
         /// </summary>
         /// <param name="fecha">fecha en que se debe iniciar a ejecutar esta tarea</param>
-        /// <param name="pathDirectorio">path del Archivo que deberá ser ejecutado</param>
+        /// <param name="pathEXE">path del Archivo que deberá ser ejecutado</param>
         /// <param name="enabled">false registra la tarea deshabilitada</param>
-        public static void programarDiario(DateTime fecha, string pathDirectorio, Configuracion configuracion = null, string nombreTarea = "AlsaZa", bool enabled = true)
+        public static void programarDiario(DateTime fecha, string pathEXE, Configuracion configuracion = null, string nombreTarea = "AlsaZa", bool enabled = true)
         {
             // NOMBRE_TAREA is static, so the last scheduled name is what deleteTarea and getTarea
             // look up later.
@@ -89,7 +89,7 @@ namespace PelviTec.Core.Servicios.ProgramadorSincronizacion
                 };
                 td.Triggers.Add(timeTrigger);
 
-                td.Actions.Add(new ExecAction(pathDirectorio, null, ""));
+                td.Actions.Add(new ExecAction(pathEXE, null, ""));
                 if (configuracion != null)
                 {
                     // Hiding the task runs it with the interactive user's token at the highest run

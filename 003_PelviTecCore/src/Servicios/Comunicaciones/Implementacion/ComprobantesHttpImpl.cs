@@ -34,7 +34,7 @@ namespace PelviTec.Core.Servicios.Comunicaciones.Implementacion
 
     private readonly IAlsaZaUserAgent _iAlsaZaUserAgent;
 
-    private IWebResponsePolicy _webReponsePolicy;
+    private IWebResponsePolicy _webResponsePolicy;
     private ConfiguracionPolly _configuracionPolly;
 
     public ComprobantesHttpImpl(List<ResponseComprobanteMetadata> responseComprobanteMetadata, ParametrosConsultaComprobantes parametrosConsultaComprobantes,
@@ -48,8 +48,8 @@ namespace PelviTec.Core.Servicios.Comunicaciones.Implementacion
       this._requestAlsaZaFactory = requestAlsaZaFactory;
       this._iAlsaZaUserAgent = iAlsaZaUserAgent;
 
-      _webReponsePolicy = new WebResponsePolicy();
-      _configuracionPolly = new ConfiguracionPolly(); ;
+      _webResponsePolicy = new WebResponsePolicy();
+      _configuracionPolly = new ConfiguracionPolly();
     }
 
     public List<ResponseComprobanteMetadata> getResponseComprobanteMetadata()
@@ -59,12 +59,12 @@ namespace PelviTec.Core.Servicios.Comunicaciones.Implementacion
 
     public int getTotalComprobantesPagina()
     {
-      int m = 0;
+      int total = 0;
       if (_responseComprobanteMetadata != null)
       {
-        m = _responseComprobanteMetadata.Count();
+        total = _responseComprobanteMetadata.Count();
       }
-      return m;
+      return total;
     }
 
     /// <summary>
@@ -109,7 +109,7 @@ namespace PelviTec.Core.Servicios.Comunicaciones.Implementacion
 
       // ExecuteAndCaptureAsync does not throw; failures after the policy's retries come back in
       // the outcome and are rethrown below.
-      var response = await _webReponsePolicy.GetPoliciesAsync(_configuracionPolly).ExecuteAndCaptureAsync(() => _iAlsaZaUserAgent.enviarAsync(request));
+      var response = await _webResponsePolicy.GetPoliciesAsync(_configuracionPolly).ExecuteAndCaptureAsync(() => _iAlsaZaUserAgent.enviarAsync(request));
       
 
       // A failure with no final exception falls through to the status check.

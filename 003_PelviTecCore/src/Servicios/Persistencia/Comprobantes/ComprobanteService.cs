@@ -35,9 +35,9 @@ namespace PelviTec.Core.Servicios.Persistencia.Comprobantes
         /// and database type. The query repository is always built from the configuration, even
         /// when a repository is injected.
         /// </summary>
-        public ComprobanteService(Configuracion configuracion, IComprobanteRepositorio logRepositorio = null)
+        public ComprobanteService(Configuracion configuracion, IComprobanteRepositorio comprobanteRepositorio = null)
         {
-            _comprobanteRepositorio = logRepositorio ?? new ComprobanteRepositorio(Common.BaseDatos.GenerarCadenaConexion.generar(configuracion), Common.Enumeradores.TipoDBParse.TipoDBParseStringToObject(configuracion.BD.TipoDB));
+            _comprobanteRepositorio = comprobanteRepositorio ?? new ComprobanteRepositorio(Common.BaseDatos.GenerarCadenaConexion.generar(configuracion), Common.Enumeradores.TipoDBParse.TipoDBParseStringToObject(configuracion.BD.TipoDB));
             _consultaRepositorio  = new ConsultaRepositorio(Common.BaseDatos.GenerarCadenaConexion.generar(configuracion), Common.Enumeradores.TipoDBParse.TipoDBParseStringToObject(configuracion.BD.TipoDB));
         }
 

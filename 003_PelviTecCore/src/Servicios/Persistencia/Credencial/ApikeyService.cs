@@ -61,16 +61,16 @@ public class ApikeyService : IApikeyService
 
     public async Task<ApikeyModel> getFirstAsync()
     {
-        IEnumerable<Apikey> empresas = await _apikeyRepositorio.getAllAsync();
+        IEnumerable<Apikey> apikeys = await _apikeyRepositorio.getAllAsync();
         // Only the first stored key is returned; with none stored, null is handed to the mapper.
-        return ApikeyProfile.MapeoEntidadAModelo(empresas.FirstOrDefault());
+        return ApikeyProfile.MapeoEntidadAModelo(apikeys.FirstOrDefault());
     }
 
     /// <inheritdoc cref="IApikeyService.deleteAsync(Model.ApikeyModel)"/>
     public async Task<bool> deleteAsync(ApikeyModel obj)
     {
-        Apikey credencial = ApikeyProfile.MapeoModeloAEntidad(obj);
-        return await _apikeyRepositorio.deleteAsync(credencial);
+        Apikey apikey = ApikeyProfile.MapeoModeloAEntidad(obj);
+        return await _apikeyRepositorio.deleteAsync(apikey);
     }
 
     /// <summary>
@@ -91,8 +91,8 @@ public class ApikeyService : IApikeyService
     /// <inheritdoc cref="IApikeyService.getAllAsync"/>
     public async Task<IEnumerable<ApikeyModel>> getAllAsync()
     {
-        IEnumerable<Apikey> empresas = await _apikeyRepositorio.getAllAsync();
-        return ApikeyProfile.MapingIEnumerableEntidadAModelo(empresas);
+        IEnumerable<Apikey> apikeys = await _apikeyRepositorio.getAllAsync();
+        return ApikeyProfile.MapingIEnumerableEntidadAModelo(apikeys);
     }
 
     /// <summary>

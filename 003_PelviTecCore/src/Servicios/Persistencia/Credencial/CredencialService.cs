@@ -131,8 +131,8 @@ public class CredencialService : ICredencialService
         }
         else
         {
-            Entidades.Credencial comprobante = CredencialProfile.MapeoModeloAEntidad(obj);
-            return await _credencialRepositorio.updateAsync(comprobante);
+            Entidades.Credencial credencial = CredencialProfile.MapeoModeloAEntidad(obj);
+            return await _credencialRepositorio.updateAsync(credencial);
         }
     }
 }

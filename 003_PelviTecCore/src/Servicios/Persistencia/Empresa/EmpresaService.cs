@@ -33,12 +33,12 @@ public class EmpresaService : IEmpresaService
     /// <summary>
     /// Inicializa el servicio con la configuración indicada.
     /// </summary>
-    public EmpresaService(Configuracion configuracion, IEmpresaRepositorio credencialRepositorio = null)
+    public EmpresaService(Configuracion configuracion, IEmpresaRepositorio empresaRepositorio = null)
     {
         // When no repository is passed, one is built from the configuration's connection string
         // and database type, so the configuration must hold a database section even though only
         // the injected repository is used otherwise.
-        _empresaRepositorio = credencialRepositorio ?? new EmpresaRepositorio(GenerarCadenaConexion.generar(configuracion), TipoDBParse.TipoDBParseStringToObject(configuracion.BD.TipoDB));
+        _empresaRepositorio = empresaRepositorio ?? new EmpresaRepositorio(GenerarCadenaConexion.generar(configuracion), TipoDBParse.TipoDBParseStringToObject(configuracion.BD.TipoDB));
     }
 
     /// <inheritdoc cref="IEmpresaService.addAsync(Model.EmpresaModel)"/>
@@ -74,8 +74,8 @@ public class EmpresaService : IEmpresaService
     /// <inheritdoc cref="IEmpresaService.deleteAsync(Model.EmpresaModel)"/>
     public async Task<bool> deleteAsync(EmpresaModel obj)
     {
-        Entidades.Empresa credencial = EmpresaProfile.MapeoModeloAEntidad(obj);
-        return await _empresaRepositorio.deleteAsync(credencial);
+        Entidades.Empresa empresa = EmpresaProfile.MapeoModeloAEntidad(obj);
+        return await _empresaRepositorio.deleteAsync(empresa);
     }
     /// <inheritdoc cref="IEmpresaService.getAllAsync"/>
     public async Task<IEnumerable<EmpresaModel>> getAllAsync()

@@ -15,6 +15,6 @@ namespace PelviTec.Common.Contractos.Core.Servicios.ExportacionMasiva
         /// <param name="path"></param>
         /// <param name="parametrosExportacionMasiva"></param>
         /// <returns></returns>
-        Task expotarAsync(string path, ParametrosExportacionMasiva parametrosExportacionMasiva);
+        Task exportarAsync(string path, ParametrosExportacionMasiva parametrosExportacionMasiva);
     }
 }

@@ -12,12 +12,12 @@ namespace PelviTec.Core.Fabricas.Manejadores
     /// <summary>
     /// Chooses the date range for the next invoice query from the most recent stored query.
     /// </summary>
-    public class ParametrosConsultaComprobantresFactory
+    public class ParametrosConsultaComprobantesFactory
     {
         private readonly ConsultaFactory _consultaFactory;
         private readonly Configuracion _configuracion;
         private IConsultaService _consultaService;
-        public ParametrosConsultaComprobantresFactory(Configuracion configuracion)
+        public ParametrosConsultaComprobantesFactory(Configuracion configuracion)
         {
             _consultaFactory = new ConsultaFactory();
             _configuracion = configuracion;
@@ -26,7 +26,7 @@ namespace PelviTec.Core.Fabricas.Manejadores
         }
         public async Task<ParametrosConsultaComprobantes> newParametrosConsultaComprobanteAsync()
         {
-            var parametrosBusquedaComprobante = default(ParametrosConsultaComprobantes);
+            var parametrosConsultaComprobantes = default(ParametrosConsultaComprobantes);
 
             // A null result means no query has ever been recorded, so the range comes from the
             // configured task dates instead.
@@ -40,18 +40,18 @@ namespace PelviTec.Core.Fabricas.Manejadores
                 // otherwise a fixed three-day lookback is enough.
                 if (fecha.IsInactivo)
                 {
-                    parametrosBusquedaComprobante = await _consultaFactory.newParametrosConsultaComprobantesFechaInicial(fecha.NuevaFechaInicial);
+                    parametrosConsultaComprobantes = await _consultaFactory.newParametrosConsultaComprobantesFechaInicial(fecha.NuevaFechaInicial);
                 }
                 else
                 {
-                    parametrosBusquedaComprobante = _consultaFactory.newParametrosConsultaComprobantesTresDiasAtras();
+                    parametrosConsultaComprobantes = _consultaFactory.newParametrosConsultaComprobantesTresDiasAtras();
                 }
             }
             else
             {
-                parametrosBusquedaComprobante = _consultaFactory.newParametrosConsultaComprobantesAnoFiscalHastaActual(_configuracion);
+                parametrosConsultaComprobantes = _consultaFactory.newParametrosConsultaComprobantesAnoFiscalHastaActual(_configuracion);
             }
-            return parametrosBusquedaComprobante;
+            return parametrosConsultaComprobantes;
         }
     }
 }
