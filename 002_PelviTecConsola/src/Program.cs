@@ -28,8 +28,8 @@ namespace PelviTec.Consola
         /// These are console input mode bits, 0x0040 and 0x0080. Quick edit only takes effect when
         /// the extended flags bit is set as well.
         /// </summary>
-        const int QuickEditMode = 64; // 0x0040
-        const int ExtendedFlags = 128; // 0x0080
+        const int QuickEditMode = 0x0040;
+        const int ExtendedFlags = 0x0080;
 
         #region AntiCerrar
         [DllImport("Kernel32")]
@@ -62,7 +62,6 @@ namespace PelviTec.Consola
 
                 Inicial.Setup.iniciarTodo();
                 Configuracion = Inicial.Setup.Configuracion;
-                var ruta = Configuracion.RutaArchivos.RutaBD;
                 Console.WriteLine(Figgle.FiggleFonts.Standard.Render("AlsaZa V3"));
                 Thread.Sleep(2000);
 
