@@ -33,11 +33,11 @@ namespace PelviTec.Forms.CSV_V3.Formularios.Configuracion
             panel1 = new System.Windows.Forms.Panel();
             label2 = new System.Windows.Forms.Label();
             label1 = new System.Windows.Forms.Label();
-            gunaButton1 = new Guna.UI.WinForms.GunaButton();
-            gunaComboBox1 = new Guna.UI.WinForms.GunaComboBox();
+            btnGuardar = new Guna.UI.WinForms.GunaButton();
+            cmbMinutos = new Guna.UI.WinForms.GunaComboBox();
             panel2 = new System.Windows.Forms.Panel();
             gunaElipse1 = new Guna.UI.WinForms.GunaElipse(components);
-            gunaButton2 = new Guna.UI.WinForms.GunaButton();
+            btnCerrar = new Guna.UI.WinForms.GunaButton();
             panel1.SuspendLayout();
             panel2.SuspendLayout();
             SuspendLayout();
@@ -47,7 +47,7 @@ namespace PelviTec.Forms.CSV_V3.Formularios.Configuracion
             panel1.BackColor = System.Drawing.Color.White;
             panel1.Controls.Add(label2);
             panel1.Controls.Add(label1);
-            panel1.Controls.Add(gunaComboBox1);
+            panel1.Controls.Add(cmbMinutos);
             panel1.Controls.Add(panel2);
             panel1.Dock = System.Windows.Forms.DockStyle.Fill;
             panel1.Location = new System.Drawing.Point(0, 0);
@@ -75,62 +75,62 @@ namespace PelviTec.Forms.CSV_V3.Formularios.Configuracion
             label1.Text = "Selecciona cada cuantos minutos quieres que se repite la sincorinzación";
             label1.TextAlign = System.Drawing.ContentAlignment.TopCenter;
             // 
-            // gunaButton1
+            // btnGuardar
             // 
-            gunaButton1.AnimationHoverSpeed = 0.07F;
-            gunaButton1.AnimationSpeed = 0.03F;
-            gunaButton1.Anchor = System.Windows.Forms.AnchorStyles.None;
-            gunaButton1.BackColor = System.Drawing.Color.Transparent;
-            gunaButton1.BaseColor = System.Drawing.Color.White;
-            gunaButton1.BorderColor = System.Drawing.Color.DodgerBlue;
-            gunaButton1.BorderSize = 1;
-            gunaButton1.DialogResult = System.Windows.Forms.DialogResult.None;
-            gunaButton1.FocusedColor = System.Drawing.Color.Empty;
-            gunaButton1.Font = new System.Drawing.Font("Segoe UI", 9F);
-            gunaButton1.ForeColor = System.Drawing.Color.DodgerBlue;
-            gunaButton1.Image = null;
-            gunaButton1.ImageSize = new System.Drawing.Size(20, 20);
-            gunaButton1.Location = new System.Drawing.Point(107, 9);
-            gunaButton1.Name = "gunaButton1";
-            gunaButton1.OnHoverBaseColor = System.Drawing.Color.DodgerBlue;
-            gunaButton1.OnHoverBorderColor = System.Drawing.Color.DodgerBlue;
-            gunaButton1.OnHoverForeColor = System.Drawing.Color.White;
-            gunaButton1.OnHoverImage = null;
-            gunaButton1.OnPressedColor = System.Drawing.Color.Black;
-            gunaButton1.Radius = 3;
-            gunaButton1.Size = new System.Drawing.Size(70, 27);
-            gunaButton1.TabIndex = 125;
-            gunaButton1.Text = "Guardar";
-            gunaButton1.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-            gunaButton1.Click += gunaButton1_Click;
+            btnGuardar.AnimationHoverSpeed = 0.07F;
+            btnGuardar.AnimationSpeed = 0.03F;
+            btnGuardar.Anchor = System.Windows.Forms.AnchorStyles.None;
+            btnGuardar.BackColor = System.Drawing.Color.Transparent;
+            btnGuardar.BaseColor = System.Drawing.Color.White;
+            btnGuardar.BorderColor = System.Drawing.Color.DodgerBlue;
+            btnGuardar.BorderSize = 1;
+            btnGuardar.DialogResult = System.Windows.Forms.DialogResult.None;
+            btnGuardar.FocusedColor = System.Drawing.Color.Empty;
+            btnGuardar.Font = new System.Drawing.Font("Segoe UI", 9F);
+            btnGuardar.ForeColor = System.Drawing.Color.DodgerBlue;
+            btnGuardar.Image = null;
+            btnGuardar.ImageSize = new System.Drawing.Size(20, 20);
+            btnGuardar.Location = new System.Drawing.Point(107, 9);
+            btnGuardar.Name = "btnGuardar";
+            btnGuardar.OnHoverBaseColor = System.Drawing.Color.DodgerBlue;
+            btnGuardar.OnHoverBorderColor = System.Drawing.Color.DodgerBlue;
+            btnGuardar.OnHoverForeColor = System.Drawing.Color.White;
+            btnGuardar.OnHoverImage = null;
+            btnGuardar.OnPressedColor = System.Drawing.Color.Black;
+            btnGuardar.Radius = 3;
+            btnGuardar.Size = new System.Drawing.Size(70, 27);
+            btnGuardar.TabIndex = 125;
+            btnGuardar.Text = "Guardar";
+            btnGuardar.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
+            btnGuardar.Click += btnGuardar_Click;
             // 
-            // gunaComboBox1
+            // cmbMinutos
             // 
-            gunaComboBox1.BackColor = System.Drawing.Color.Transparent;
-            gunaComboBox1.BaseColor = System.Drawing.Color.White;
-            gunaComboBox1.BorderColor = System.Drawing.Color.Silver;
-            gunaComboBox1.BorderSize = 1;
-            gunaComboBox1.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
-            gunaComboBox1.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            gunaComboBox1.FocusedColor = System.Drawing.Color.Empty;
-            gunaComboBox1.Font = new System.Drawing.Font("Segoe UI", 10F);
-            gunaComboBox1.ForeColor = System.Drawing.Color.Black;
-            gunaComboBox1.FormattingEnabled = true;
-            gunaComboBox1.ItemHeight = 15;
-            gunaComboBox1.Location = new System.Drawing.Point(53, 66);
-            gunaComboBox1.Name = "gunaComboBox1";
-            gunaComboBox1.OnHoverItemBaseColor = System.Drawing.Color.DodgerBlue;
-            gunaComboBox1.OnHoverItemForeColor = System.Drawing.Color.White;
-            gunaComboBox1.Radius = 3;
-            gunaComboBox1.Size = new System.Drawing.Size(47, 21);
-            gunaComboBox1.TabIndex = 0;
-            gunaComboBox1.SelectedIndexChanged += gunaComboBox1_SelectedIndexChanged;
+            cmbMinutos.BackColor = System.Drawing.Color.Transparent;
+            cmbMinutos.BaseColor = System.Drawing.Color.White;
+            cmbMinutos.BorderColor = System.Drawing.Color.Silver;
+            cmbMinutos.BorderSize = 1;
+            cmbMinutos.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
+            cmbMinutos.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            cmbMinutos.FocusedColor = System.Drawing.Color.Empty;
+            cmbMinutos.Font = new System.Drawing.Font("Segoe UI", 10F);
+            cmbMinutos.ForeColor = System.Drawing.Color.Black;
+            cmbMinutos.FormattingEnabled = true;
+            cmbMinutos.ItemHeight = 15;
+            cmbMinutos.Location = new System.Drawing.Point(53, 66);
+            cmbMinutos.Name = "cmbMinutos";
+            cmbMinutos.OnHoverItemBaseColor = System.Drawing.Color.DodgerBlue;
+            cmbMinutos.OnHoverItemForeColor = System.Drawing.Color.White;
+            cmbMinutos.Radius = 3;
+            cmbMinutos.Size = new System.Drawing.Size(47, 21);
+            cmbMinutos.TabIndex = 0;
+            cmbMinutos.SelectedIndexChanged += cmbMinutos_SelectedIndexChanged;
             // 
             // panel2
             // 
             panel2.BackColor = System.Drawing.SystemColors.Control;
-            panel2.Controls.Add(gunaButton2);
-            panel2.Controls.Add(gunaButton1);
+            panel2.Controls.Add(btnCerrar);
+            panel2.Controls.Add(btnGuardar);
             panel2.Dock = System.Windows.Forms.DockStyle.Bottom;
             panel2.Location = new System.Drawing.Point(0, 106);
             panel2.Name = "panel2";
@@ -141,34 +141,34 @@ namespace PelviTec.Forms.CSV_V3.Formularios.Configuracion
             // 
             gunaElipse1.TargetControl = this;
             // 
-            // gunaButton2
+            // btnCerrar
             // 
-            gunaButton2.AnimationHoverSpeed = 0.07F;
-            gunaButton2.AnimationSpeed = 0.03F;
-            gunaButton2.Anchor = System.Windows.Forms.AnchorStyles.None;
-            gunaButton2.BackColor = System.Drawing.Color.Transparent;
-            gunaButton2.BaseColor = System.Drawing.Color.White;
-            gunaButton2.BorderColor = System.Drawing.Color.Tomato;
-            gunaButton2.BorderSize = 1;
-            gunaButton2.DialogResult = System.Windows.Forms.DialogResult.None;
-            gunaButton2.FocusedColor = System.Drawing.Color.Empty;
-            gunaButton2.Font = new System.Drawing.Font("Segoe UI", 9F);
-            gunaButton2.ForeColor = System.Drawing.Color.Tomato;
-            gunaButton2.Image = null;
-            gunaButton2.ImageSize = new System.Drawing.Size(20, 20);
-            gunaButton2.Location = new System.Drawing.Point(9, 9);
-            gunaButton2.Name = "gunaButton2";
-            gunaButton2.OnHoverBaseColor = System.Drawing.Color.Tomato;
-            gunaButton2.OnHoverBorderColor = System.Drawing.Color.Tomato;
-            gunaButton2.OnHoverForeColor = System.Drawing.Color.White;
-            gunaButton2.OnHoverImage = null;
-            gunaButton2.OnPressedColor = System.Drawing.Color.Black;
-            gunaButton2.Radius = 3;
-            gunaButton2.Size = new System.Drawing.Size(70, 27);
-            gunaButton2.TabIndex = 126;
-            gunaButton2.Text = "Cerrar";
-            gunaButton2.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-            gunaButton2.Click += gunaButton2_Click;
+            btnCerrar.AnimationHoverSpeed = 0.07F;
+            btnCerrar.AnimationSpeed = 0.03F;
+            btnCerrar.Anchor = System.Windows.Forms.AnchorStyles.None;
+            btnCerrar.BackColor = System.Drawing.Color.Transparent;
+            btnCerrar.BaseColor = System.Drawing.Color.White;
+            btnCerrar.BorderColor = System.Drawing.Color.Tomato;
+            btnCerrar.BorderSize = 1;
+            btnCerrar.DialogResult = System.Windows.Forms.DialogResult.None;
+            btnCerrar.FocusedColor = System.Drawing.Color.Empty;
+            btnCerrar.Font = new System.Drawing.Font("Segoe UI", 9F);
+            btnCerrar.ForeColor = System.Drawing.Color.Tomato;
+            btnCerrar.Image = null;
+            btnCerrar.ImageSize = new System.Drawing.Size(20, 20);
+            btnCerrar.Location = new System.Drawing.Point(9, 9);
+            btnCerrar.Name = "btnCerrar";
+            btnCerrar.OnHoverBaseColor = System.Drawing.Color.Tomato;
+            btnCerrar.OnHoverBorderColor = System.Drawing.Color.Tomato;
+            btnCerrar.OnHoverForeColor = System.Drawing.Color.White;
+            btnCerrar.OnHoverImage = null;
+            btnCerrar.OnPressedColor = System.Drawing.Color.Black;
+            btnCerrar.Radius = 3;
+            btnCerrar.Size = new System.Drawing.Size(70, 27);
+            btnCerrar.TabIndex = 126;
+            btnCerrar.Text = "Cerrar";
+            btnCerrar.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
+            btnCerrar.Click += btnCerrar_Click;
             // 
             // PersonalizadoForm
             // 
@@ -191,13 +191,13 @@ namespace PelviTec.Forms.CSV_V3.Formularios.Configuracion
         #endregion
 
         private System.Windows.Forms.Panel panel1;
-        private Guna.UI.WinForms.GunaComboBox gunaComboBox1;
+        private Guna.UI.WinForms.GunaComboBox cmbMinutos;
         private System.Windows.Forms.Label label1;
-        private Guna.UI.WinForms.GunaButton gunaButton1;
+        private Guna.UI.WinForms.GunaButton btnGuardar;
         private Guna.UI.WinForms.GunaElipse gunaElipse1;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Panel panel2;
-        private Guna.UI.WinForms.GunaButton gunaButton2;
+        private Guna.UI.WinForms.GunaButton btnCerrar;
         private Common.Model.Configuraciones.Configuracion _configuracion = Inicial.Setup.Configuracion;
         private Common.Contractos.Core.Servicios.Configuraciones.IConfiguracionService _configuracionService;
     }

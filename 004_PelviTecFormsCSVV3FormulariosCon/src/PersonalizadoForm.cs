@@ -23,25 +23,25 @@ namespace PelviTec.Forms.CSV_V3.Formularios.Configuracion
         /// </summary>
         private void PersonalizadoForm_Load(object sender, EventArgs e)
         {
-            gunaComboBox1.DataSource = Enumerable.Range(1, 60).ToList();
+            cmbMinutos.DataSource = Enumerable.Range(1, 60).ToList();
 
             if (!string.IsNullOrWhiteSpace(_configuracion.Tarea.RepetirSincronizacion))
             {
                 var valor = int.Parse(_configuracion.Tarea.RepetirSincronizacion);
-                gunaComboBox1.SelectedIndex =
-                    gunaComboBox1.Items.IndexOf(valor);
+                cmbMinutos.SelectedIndex =
+                    cmbMinutos.Items.IndexOf(valor);
             }
         }
 
-        private void gunaComboBox1_SelectedIndexChanged(object sender, EventArgs e)
+        private void cmbMinutos_SelectedIndexChanged(object sender, EventArgs e)
         {
         }
 
-        private void gunaButton1_Click(object sender, EventArgs e)
+        private void btnGuardar_Click(object sender, EventArgs e)
         {
             // The chosen minutes are stored as text, for example 15 becomes "15", which is the
             // form the load step parses back.
-            var opcion = gunaComboBox1.GetItemText(gunaComboBox1.SelectedItem);
+            var opcion = cmbMinutos.GetItemText(cmbMinutos.SelectedItem);
 
             _configuracion.Tarea.RepetirSincronizacion = opcion;
 
@@ -51,7 +51,7 @@ namespace PelviTec.Forms.CSV_V3.Formularios.Configuracion
             Close();
         }
 
-        private void gunaButton2_Click(object sender, EventArgs e)
+        private void btnCerrar_Click(object sender, EventArgs e)
         {
             Close();
         }

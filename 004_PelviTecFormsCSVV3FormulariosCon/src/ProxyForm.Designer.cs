@@ -31,19 +31,19 @@ namespace PelviTec.Forms.CSV_V3.Formularios.Configuracion
             panel1 = new System.Windows.Forms.Panel();
             groupBox1 = new System.Windows.Forms.GroupBox();
             groupBox2 = new System.Windows.Forms.GroupBox();
-            listBox1 = new System.Windows.Forms.ListBox();
+            listBoxSinNumero = new System.Windows.Forms.ListBox();
             label2 = new System.Windows.Forms.Label();
-            ListBoxCarpetasNoUsadas = new System.Windows.Forms.ListBox();
+            listBoxConNumero = new System.Windows.Forms.ListBox();
             label9 = new System.Windows.Forms.Label();
             rbConNumero = new System.Windows.Forms.RadioButton();
             rbSinNumero = new System.Windows.Forms.RadioButton();
             groupBox4 = new System.Windows.Forms.GroupBox();
             label1 = new System.Windows.Forms.Label();
-            cbActivarAPI = new Guna.UI.WinForms.GunaCheckBox();
+            cbActivarProxy = new Guna.UI.WinForms.GunaCheckBox();
             label5 = new System.Windows.Forms.Label();
             label4 = new System.Windows.Forms.Label();
             label3 = new System.Windows.Forms.Label();
-            groupBox5 = new System.Windows.Forms.GroupBox();
+            gbHostPuerto = new System.Windows.Forms.GroupBox();
             txtPuerto = new System.Windows.Forms.TextBox();
             txtHost = new System.Windows.Forms.TextBox();
             label7 = new System.Windows.Forms.Label();
@@ -51,7 +51,7 @@ namespace PelviTec.Forms.CSV_V3.Formularios.Configuracion
             groupBox1.SuspendLayout();
             groupBox2.SuspendLayout();
             groupBox4.SuspendLayout();
-            groupBox5.SuspendLayout();
+            gbHostPuerto.SuspendLayout();
             SuspendLayout();
             // 
             // panel1
@@ -76,9 +76,9 @@ namespace PelviTec.Forms.CSV_V3.Formularios.Configuracion
             // 
             // groupBox2
             // 
-            groupBox2.Controls.Add(listBox1);
+            groupBox2.Controls.Add(listBoxSinNumero);
             groupBox2.Controls.Add(label2);
-            groupBox2.Controls.Add(ListBoxCarpetasNoUsadas);
+            groupBox2.Controls.Add(listBoxConNumero);
             groupBox2.Controls.Add(label9);
             groupBox2.Controls.Add(rbConNumero);
             groupBox2.Controls.Add(rbSinNumero);
@@ -91,17 +91,17 @@ namespace PelviTec.Forms.CSV_V3.Formularios.Configuracion
             groupBox2.TabStop = false;
             groupBox2.Text = "Carpetas Meses";
             // 
-            // listBox1
+            // listBoxSinNumero
             // 
-            listBox1.Anchor = System.Windows.Forms.AnchorStyles.None;
-            listBox1.Font = new System.Drawing.Font("Calibri", 10F);
-            listBox1.FormattingEnabled = true;
-            listBox1.ItemHeight = 15;
-            listBox1.Items.AddRange(new object[] { "  enero", "  febrero", "  marzo", "  abril" });
-            listBox1.Location = new System.Drawing.Point(356, 111);
-            listBox1.Name = "listBox1";
-            listBox1.Size = new System.Drawing.Size(131, 64);
-            listBox1.TabIndex = 3;
+            listBoxSinNumero.Anchor = System.Windows.Forms.AnchorStyles.None;
+            listBoxSinNumero.Font = new System.Drawing.Font("Calibri", 10F);
+            listBoxSinNumero.FormattingEnabled = true;
+            listBoxSinNumero.ItemHeight = 15;
+            listBoxSinNumero.Items.AddRange(new object[] { "  enero", "  febrero", "  marzo", "  abril" });
+            listBoxSinNumero.Location = new System.Drawing.Point(356, 111);
+            listBoxSinNumero.Name = "listBoxSinNumero";
+            listBoxSinNumero.Size = new System.Drawing.Size(131, 64);
+            listBoxSinNumero.TabIndex = 3;
             // 
             // label2
             // 
@@ -111,17 +111,17 @@ namespace PelviTec.Forms.CSV_V3.Formularios.Configuracion
             label2.TabIndex = 134;
             label2.Text = "Opción para seleccionar el formato de nombrar las carpetas de los meses";
             // 
-            // ListBoxCarpetasNoUsadas
+            // listBoxConNumero
             // 
-            ListBoxCarpetasNoUsadas.Anchor = System.Windows.Forms.AnchorStyles.None;
-            ListBoxCarpetasNoUsadas.Font = new System.Drawing.Font("Calibri", 10F);
-            ListBoxCarpetasNoUsadas.FormattingEnabled = true;
-            ListBoxCarpetasNoUsadas.ItemHeight = 15;
-            ListBoxCarpetasNoUsadas.Items.AddRange(new object[] { "  01. Enero", "  02. Febrero", "  03. Marzo", "  04. Abril" });
-            ListBoxCarpetasNoUsadas.Location = new System.Drawing.Point(62, 111);
-            ListBoxCarpetasNoUsadas.Name = "ListBoxCarpetasNoUsadas";
-            ListBoxCarpetasNoUsadas.Size = new System.Drawing.Size(131, 64);
-            ListBoxCarpetasNoUsadas.TabIndex = 2;
+            listBoxConNumero.Anchor = System.Windows.Forms.AnchorStyles.None;
+            listBoxConNumero.Font = new System.Drawing.Font("Calibri", 10F);
+            listBoxConNumero.FormattingEnabled = true;
+            listBoxConNumero.ItemHeight = 15;
+            listBoxConNumero.Items.AddRange(new object[] { "  01. Enero", "  02. Febrero", "  03. Marzo", "  04. Abril" });
+            listBoxConNumero.Location = new System.Drawing.Point(62, 111);
+            listBoxConNumero.Name = "listBoxConNumero";
+            listBoxConNumero.Size = new System.Drawing.Size(131, 64);
+            listBoxConNumero.TabIndex = 2;
             // 
             // label9
             // 
@@ -160,11 +160,11 @@ namespace PelviTec.Forms.CSV_V3.Formularios.Configuracion
             // groupBox4
             // 
             groupBox4.Controls.Add(label1);
-            groupBox4.Controls.Add(cbActivarAPI);
+            groupBox4.Controls.Add(cbActivarProxy);
             groupBox4.Controls.Add(label5);
             groupBox4.Controls.Add(label4);
             groupBox4.Controls.Add(label3);
-            groupBox4.Controls.Add(groupBox5);
+            groupBox4.Controls.Add(gbHostPuerto);
             groupBox4.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             groupBox4.Font = new System.Drawing.Font("Calibri", 11F);
             groupBox4.Location = new System.Drawing.Point(7, 9);
@@ -182,19 +182,19 @@ namespace PelviTec.Forms.CSV_V3.Formularios.Configuracion
             label1.TabIndex = 134;
             label1.Text = "Opción para la configurar el proxy, activa la opción \"Activar Proxy\" para que puedas escribir el Host y el Puerto";
             // 
-            // cbActivarAPI
+            // cbActivarProxy
             // 
-            cbActivarAPI.BaseColor = System.Drawing.Color.White;
-            cbActivarAPI.CheckedOffColor = System.Drawing.Color.Gray;
-            cbActivarAPI.CheckedOnColor = System.Drawing.Color.DodgerBlue;
-            cbActivarAPI.FillColor = System.Drawing.Color.White;
-            cbActivarAPI.Font = new System.Drawing.Font("Calibri Light", 12F);
-            cbActivarAPI.Location = new System.Drawing.Point(7, 79);
-            cbActivarAPI.Name = "cbActivarAPI";
-            cbActivarAPI.Size = new System.Drawing.Size(118, 24);
-            cbActivarAPI.TabIndex = 132;
-            cbActivarAPI.Text = "Activar Proxy";
-            cbActivarAPI.CheckedChanged += cbActivarAPI_CheckedChanged;
+            cbActivarProxy.BaseColor = System.Drawing.Color.White;
+            cbActivarProxy.CheckedOffColor = System.Drawing.Color.Gray;
+            cbActivarProxy.CheckedOnColor = System.Drawing.Color.DodgerBlue;
+            cbActivarProxy.FillColor = System.Drawing.Color.White;
+            cbActivarProxy.Font = new System.Drawing.Font("Calibri Light", 12F);
+            cbActivarProxy.Location = new System.Drawing.Point(7, 79);
+            cbActivarProxy.Name = "cbActivarProxy";
+            cbActivarProxy.Size = new System.Drawing.Size(118, 24);
+            cbActivarProxy.TabIndex = 132;
+            cbActivarProxy.Text = "Activar Proxy";
+            cbActivarProxy.CheckedChanged += cbActivarProxy_CheckedChanged;
             // 
             // label5
             // 
@@ -228,17 +228,17 @@ namespace PelviTec.Forms.CSV_V3.Formularios.Configuracion
             label3.Size = new System.Drawing.Size(0, 18);
             label3.TabIndex = 129;
             // 
-            // groupBox5
+            // gbHostPuerto
             // 
-            groupBox5.Controls.Add(txtPuerto);
-            groupBox5.Controls.Add(txtHost);
-            groupBox5.Controls.Add(label7);
-            groupBox5.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-            groupBox5.Location = new System.Drawing.Point(6, 104);
-            groupBox5.Name = "groupBox5";
-            groupBox5.Size = new System.Drawing.Size(539, 77);
-            groupBox5.TabIndex = 133;
-            groupBox5.TabStop = false;
+            gbHostPuerto.Controls.Add(txtPuerto);
+            gbHostPuerto.Controls.Add(txtHost);
+            gbHostPuerto.Controls.Add(label7);
+            gbHostPuerto.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            gbHostPuerto.Location = new System.Drawing.Point(6, 104);
+            gbHostPuerto.Name = "gbHostPuerto";
+            gbHostPuerto.Size = new System.Drawing.Size(539, 77);
+            gbHostPuerto.TabIndex = 133;
+            gbHostPuerto.TabStop = false;
             // 
             // txtPuerto
             // 
@@ -287,8 +287,8 @@ namespace PelviTec.Forms.CSV_V3.Formularios.Configuracion
             groupBox2.PerformLayout();
             groupBox4.ResumeLayout(false);
             groupBox4.PerformLayout();
-            groupBox5.ResumeLayout(false);
-            groupBox5.PerformLayout();
+            gbHostPuerto.ResumeLayout(false);
+            gbHostPuerto.PerformLayout();
             ResumeLayout(false);
         }
 
@@ -298,11 +298,11 @@ namespace PelviTec.Forms.CSV_V3.Formularios.Configuracion
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.GroupBox groupBox4;
-        private Guna.UI.WinForms.GunaCheckBox cbActivarAPI;
+        private Guna.UI.WinForms.GunaCheckBox cbActivarProxy;
         private System.Windows.Forms.Label label5;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Label label3;
-        private System.Windows.Forms.GroupBox groupBox5;
+        private System.Windows.Forms.GroupBox gbHostPuerto;
         private System.Windows.Forms.TextBox txtPuerto;
         private System.Windows.Forms.TextBox txtHost;
         private System.Windows.Forms.Label label7;
@@ -312,7 +312,7 @@ namespace PelviTec.Forms.CSV_V3.Formularios.Configuracion
         private System.Windows.Forms.Label label9;
         private System.Windows.Forms.RadioButton rbConNumero;
         private System.Windows.Forms.RadioButton rbSinNumero;
-        internal System.Windows.Forms.ListBox listBox1;
-        internal System.Windows.Forms.ListBox ListBoxCarpetasNoUsadas;
+        internal System.Windows.Forms.ListBox listBoxSinNumero;
+        internal System.Windows.Forms.ListBox listBoxConNumero;
     }
 }

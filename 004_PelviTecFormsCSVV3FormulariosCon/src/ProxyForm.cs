@@ -28,15 +28,15 @@ namespace PelviTec.Forms.CSV_V3.Formularios.Configuracion
         /// <summary>
         /// Host and port are editable only while the proxy is enabled.
         /// </summary>
-        private void cbActivarAPI_CheckedChanged(object sender, EventArgs e)
+        private void cbActivarProxy_CheckedChanged(object sender, EventArgs e)
         {
-            if (cbActivarAPI.Checked)
+            if (cbActivarProxy.Checked)
             {
-                groupBox5.Enabled = true;
+                gbHostPuerto.Enabled = true;
             }
             else
             {
-                groupBox5.Enabled = false;
+                gbHostPuerto.Enabled = false;
             }
         }
 
@@ -48,11 +48,11 @@ namespace PelviTec.Forms.CSV_V3.Formularios.Configuracion
             // "False" or null, enables it.
             if (proxyConfigurado.IsProxy == "false")
             {
-                cbActivarAPI.Checked = false;
+                cbActivarProxy.Checked = false;
             }
             else
             {
-                cbActivarAPI.Checked = true;
+                cbActivarProxy.Checked = true;
             }
 
             if (_configuracion.Exportacion.IsMesesOrdenamiento == true)
@@ -89,7 +89,7 @@ namespace PelviTec.Forms.CSV_V3.Formularios.Configuracion
         {
             Proxy proxy = new Proxy();
 
-            if (cbActivarAPI.Checked == true)
+            if (cbActivarProxy.Checked == true)
             {
                 proxy.IsProxy = "true";
             }
@@ -98,12 +98,11 @@ namespace PelviTec.Forms.CSV_V3.Formularios.Configuracion
                 proxy.IsProxy = "false";
             }
 
-            string puerto = txtPuerto.Text;
-            proxy.Port = Int32.Parse(puerto);
+            proxy.Port = Int32.Parse(txtPuerto.Text);
             proxy.Host = txtHost.Text;
 
             var validaciones = new ValidacionProxy();
-            if (cbActivarAPI.Checked == true)
+            if (cbActivarProxy.Checked == true)
             {
                 validaciones.ValidateAndThrow(proxy);
             }

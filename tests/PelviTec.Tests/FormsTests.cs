@@ -47,7 +47,7 @@ namespace PelviTec.Tests
                 Application.DoEvents();
                 var proxyForm = principal.Controls.OfType<ProxyForm>().Single();
                 Assert.Equal(new object[] { true, "proxy.local", "3128", true },
-                             new object[] { control<GunaCheckBox>(proxyForm, "cbActivarAPI").Checked, control<TextBox>(proxyForm, "txtHost").Text, control<TextBox>(proxyForm, "txtPuerto").Text, control<RadioButton>(proxyForm, "rbConNumero").Checked });
+                             new object[] { control<GunaCheckBox>(proxyForm, "cbActivarProxy").Checked, control<TextBox>(proxyForm, "txtHost").Text, control<TextBox>(proxyForm, "txtPuerto").Text, control<RadioButton>(proxyForm, "rbConNumero").Checked });
 
                 control<TextBox>(proxyForm, "txtHost").Text = "otro.proxy";
                 control<TextBox>(proxyForm, "txtPuerto").Text = "8080";
@@ -69,7 +69,7 @@ namespace PelviTec.Tests
             {
                 proxyForm.Show();
                 Application.DoEvents();
-                control<GunaCheckBox>(proxyForm, "cbActivarAPI").Checked = true;
+                control<GunaCheckBox>(proxyForm, "cbActivarProxy").Checked = true;
                 control<TextBox>(proxyForm, "txtPuerto").Text = "8080";
 
                 var error = Assert.Throws<ValidationException>(() => proxyForm.getConfiguracionActual());
@@ -87,11 +87,11 @@ namespace PelviTec.Tests
                 personalizado.Show();
                 Application.DoEvents();
                 Assert.Equal(16, personalizado.Icon.Width);
-                var combo = control<GunaComboBox>(personalizado, "gunaComboBox1");
+                var combo = control<GunaComboBox>(personalizado, "cmbMinutos");
                 Assert.Equal(new object[] { 60, 15 }, new object[] { combo.Items.Count, combo.SelectedItem });
 
                 combo.SelectedItem = 45;
-                control<GunaButton>(personalizado, "gunaButton1").PerformClick();
+                control<GunaButton>(personalizado, "btnGuardar").PerformClick();
             }
             Assert.Equal("45", leerArchivo().Tarea.RepetirSincronizacion);
         }
